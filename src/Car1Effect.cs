@@ -1,0 +1,26 @@
+/*
+ * Break effect for a steampunk car floor: the Type02Particle burst, only when steampunk stage info
+ * exists, plus wood break and hit sounds.
+ */
+using UnityEngine;
+
+
+public class Car1Effect : FloorBreakEffect
+{
+    public override void BrokenEffect()
+    {
+        if (StageSteamPunkInfo.Instance)
+        {
+            StageSteamPunkInfo.Instance.Type02Particle(transform.position, 14);
+        }
+    }
+
+    public override void BrokenSound()
+    {
+        AudioManager.Instance.PlaySFX("wood_break1");
+    }
+    public override void HitSound()
+    {
+        AudioManager.Instance.PlaySFX("wood_hit1");
+    }
+}

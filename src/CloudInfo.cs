@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CloudInfo
+{
+    public float moveSpeed;
+    public Transform myTrans;
+}

@@ -1,0 +1,33 @@
+/*
+ * Loads MainUI in the background while the opening animation plays, and switches scenes once that
+ * animation finishes.
+ */
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class GoMain : MonoBehaviour {
+
+    [SerializeField]
+    private Animator openingAnim;
+	// Use this for initialization
+	void Start () {
+        StartCoroutine(SceneLoad());
+    }
+
+    IEnumerator SceneLoad()
+    {
+        // 씬 비동기로 로드
+        AsyncOperation info = SceneManager.LoadSceneAsync("MainUI");
+        // Holding activation keeps the opening on screen even if loading ends first.
+        info.allowSceneActivation = false;
+        // normalizedTime reaches 1 at the end of the state's first pass.
+        while (openingAnim.GetCurrentAnimatorStateInfo(0).normalizedTime < 1f)
+        {
+            yield return null;
+        }
+        info.allowSceneActivation = true;
+        yield break;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MagicCircle : MonoBehaviour
+{
+    public SpriteRenderer[] spriteRenderers;
+
+    void Awake()
+    {
+        spriteRenderers = GetComponentsInChildren<SpriteRenderer>();
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Skull1Effect : FloorBreakEffect
+{
+    public override void BrokenEffect()
+    {
+        if(StageHellInfo.Instance)
+        {
+            StageHellInfo.Instance.Level01Particle(transform.position);
+        }
+    }
+
+    public override void BrokenSound() { AudioManager.Instance.PlaySFX("wood_break1"); }
+    public override void HitSound() { AudioManager.Instance.PlaySFX("wood_hit1"); }
+}

@@ -1,0 +1,22 @@
+/*
+ * Floor-piece break hooks. Breaking emits StageHellInfo's Type01Particle here when that stage
+ * exists, and break and hit play wood sounds.
+ */
+using UnityEngine;
+
+public class Stone1Effect : FloorBreakEffect {
+
+	
+	public override void BrokenEffect() {
+		if (StageHellInfo.Instance)
+			StageHellInfo.Instance.Type01Particle(transform.position);
+    }
+
+    public override void BrokenSound() {
+        AudioManager.Instance.PlaySFX("wood_break1");
+    }
+
+    public override void HitSound() {
+        AudioManager.Instance.PlaySFX("wood_hit1");
+    }
+}

@@ -1,0 +1,50 @@
+/*
+ * Gives a breakable floor block the third forest wood particle and break sound, one of three
+ * random hit sounds, and a building-down landing sound. The particle is skipped when no forest
+ * stage instance exists.
+ */
+using System;
+using UnityEngine;
+
+public class WoodEffect3 : FloorBreakEffect
+{
+    public override void BrokenEffect()
+    {
+        if (StageForestInfo.Instance)
+        {
+            StageForestInfo.Instance.WoodParticle3(base.transform.position, 22);
+        }
+    }
+
+    public override void BrokenSound()
+    {
+        AudioManager.Instance.PlaySFX("wood_break1");
+    }
+
+    public override void HitSound()
+    {
+        // Range(0, 3) on integers gives 0, 1 or 2 with equal chance, so the num != 2 exit is never
+        // taken.
+        int num = UnityEngine.Random.Range(0, 3);
+        if (num == 0)
+        {
+            AudioManager.Instance.PlaySFX("wood_hit1");
+            return;
+        }
+        if (num == 1)
+        {
+            AudioManager.Instance.PlaySFX("wood_hit2");
+            return;
+        }
+        if (num != 2)
+        {
+            return;
+        }
+        AudioManager.Instance.PlaySFX("wood_hit3");
+    }
+
+    public override void OnGroundSound()
+    {
+        AudioManager.Instance.PlaySFX("building_down");
+    }
+}
