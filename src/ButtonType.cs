@@ -1,0 +1,8 @@
+/*
+ * How a CustomButton shows its pressed state: Image tints the target colour, Sprite swaps the sprite.
+ */
+public enum ButtonType
+{
+    Image,
+    Sprite,
+}

@@ -1,0 +1,13 @@
+/*
+ * Clothes costumes. The value is part of the ownership key in ObscuredPrefs, so members are only
+ * ever added at the end. Normal is the starter item.
+ */
+public enum ECostumeClothes
+{
+    Normal,
+    Knight,
+    Pirate,
+    Ninja,
+    Viking,
+    King,
+}

@@ -1,0 +1,5 @@
+// Stand-in for the PelrorelUtil namespace: src imports it but uses nothing.
+namespace PelrorelUtil
+{
+    internal class Placeholder { }
+}
