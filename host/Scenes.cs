@@ -9,16 +9,15 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using static Build;
 
-public static class Scenes
+public static partial class Scenes
 {
     public static void Register()
     {
         Engine.RegisterScene(0, "Splash", Splash);
         Engine.RegisterScene(1, "Opening", Opening);
         Engine.RegisterScene(-1, "MainUI", MainUI);
-        // Later work fills these two.
-        Engine.RegisterScene(2, "Game", () => { });
-        Engine.RegisterScene(-1, "DemoScene", () => { });
+        Engine.RegisterScene(2, "Game", Game);
+        Engine.RegisterScene(-1, "DemoScene", Demo);
     }
 
     /// Splash: Go and the managers that live across scenes (their Awake keeps them).
@@ -85,41 +84,11 @@ public static class Scenes
         GameStartPopup startPopup = G(ui, "gameStartPopupObj").GetComponent<GameStartPopup>();
         OnClick(Go("CloseButton", startPopup.transform), startPopup.Close);
 
-        UI_Inventory inventory = pages[0].GetComponent<UI_Inventory>();
-        Kids(inventory, "weaponScrollObj=WeaponList weaponSlotManager=EquipmentSlotManager");
-        Kids(inventory.weaponSlotManager, "checkTextActives*4=CheckOn checkTextInActives*4=CheckOff");
-
-        UI_DressingRoom room = pages[1].GetComponent<UI_DressingRoom>();
-        Kids(room, "characterTrans=Hero slotManager=CostumeSlotManager headSelectedSlot=HeadSlot clothesSelectedSlot=ClothesSlot"
-            + " pantsSelectedSlot=PantsSlot hatSelectedSlot=HatSlot shieldSelectedSlot=ShieldSlot");
-        foreach (string part in new[] { "head", "clothes", "pants", "hat", "shield" })
-            Kids(G(room, part + "SelectedSlot").GetComponent<SelectedSlot>(), "myImage=Icon oriIconObj=DefaultIcon");
-
-        UI_Pet pet = pages[3].GetComponent<UI_Pet>();
         Transform prefabs = Prefabs("Prefabs");
-        Kids(pet, "contentTrans=NormalPets contentUniqueTrans=UniquePets contentLegendaryTrans=LegendaryPets infoObj=PetInfo"
-            + " messageObj=NoPetMessage legendLeftArrowImage=LeftArrow legendRightArrowImage=RightArrow petSpawner=PetSpawner"
-            + " getButtonObj=GetPetButton getFullButtonObj=GetPetFull gachaObject=PetGacha");
-        Kids(pet, "selectedPetIconImage=PetIcon selectedPetNameText=PetName selectedPetContentText=PetContent", pet.transform.Find("PetInfo"));
-        Kids(pet, "petSlotSrc=PetSlot petLegendSlotSrc=LegendPetSlot", prefabs);
-        foreach (string src in new[] { "petSlotSrc", "petLegendSlotSrc" })
-        {
-            PetSlot slot = Comp<PetSlot>(G(pet, src));
-            Kids(slot, "slotBackGround=Background petIcon=Icon eggIconObj=Egg selectedObj=Selected nameText=Name adsText=AdLabel");
-            OnClick(slot.gameObject, slot.SelectThis);
-        }
-
-        UI_Store store = pages[4].GetComponent<UI_Store>();
-        Kids(store, "-gachaDirectionObj=GachaDirection noAdsBtn=NoAdsButton noAdsSoldout=NoAdsSoldOut coinDoubleBtn=CoinDoubleButton"
-            + " coinDoubleSoldout=CoinDoubleSoldOut packStarterBtn=StarterPackButton packStarterSoldout=StarterPackSoldOut"
-            + " packKnightBtn=KnightPackButton packKnightSoldout=KnightPackSoldOut packRoyalBtn=RoyalPackButton packRoyalSoldout=RoyalPackSoldOut"
-            + " packSuperRoyalBtn=SuperRoyalPackButton packSuperRoyalSoldout=SuperRoyalPackSoldOut freeDiaBtn=FreeDiamondButton"
-            + " freeDiaCoolObj=FreeDiamondCoolTime freeGoldBtn=FreeGoldBoxButton freeGoldBoxCoolObj=FreeGoldBoxCoolTime"
-            + " freeExpenGoldBtn=FreeExpensiveGoldBoxButton freeExpenGoldBoxCoolObj=FreeExpensiveGoldBoxCoolTime"
-            + " pay_gift_1=PayGift1 pay_gift_2=PayGift2 diamond_line=DiamondLine diamond_UI_1=Diamond1 diamond_UI_2=Diamond2 ads_line=AdsLine");
-        Set(store, "freeDiaBtnObj", G(store, "freeDiaBtn"), "freeGoldBoxBtnObj", G(store, "freeGoldBtn"),
-            "freeExpenGoldBoxBtnObj", G(store, "freeExpenGoldBtn"));
-        Kids(store, "ads_UI1=Ad1 ads_UI2=Ad2 ads_UI3=Ad3", Go("Ads", store.transform).transform);
+        WeaponPage(ui, canvas, pages[0].GetComponent<UI_Inventory>(), prefabs);
+        CostumePage(ui, canvas, pages[1].GetComponent<UI_DressingRoom>(), prefabs);
+        PetPage(ui, canvas, pages[3].GetComponent<UI_Pet>(), prefabs);
+        ShopPage(ui, canvas, pages[4].GetComponent<UI_Store>(), prefabs);
         Activate();
     }
 }
