@@ -33,7 +33,7 @@ public static class GameHost
         Engine.LoadFirstScene();
     }
 
-    /// Runs one command line; false on `quit` or once the game asked to quit. An exception thrown by the
+    /// Runs one command line (`holddrag NAME SECONDS DX DY` holds the press before dragging); false on `quit` or once the game asked to quit. An exception thrown by the
     /// game's code is logged, as Unity does, and the run goes on.
     public static bool Execute(string line)
     {
@@ -49,9 +49,9 @@ public static class GameHost
         Func<int, string> name = n => string.Join(" ", p.Skip(1).Take(p.Length - 1 - n));
         Func<int, float> num = i => float.Parse(p[p.Length - i], CultureInfo.InvariantCulture);
         GameObject target = null;
-        if ((cmd == "click" && p.Length > 1) || (cmd == "hold" && p.Length > 2) || (cmd == "drag" && p.Length > 3))
+        if ((cmd == "click" && p.Length > 1) || (cmd == "hold" && p.Length > 2) || (cmd == "drag" && p.Length > 3) || (cmd == "holddrag" && p.Length > 4))
         {
-            string n = name(cmd == "click" ? 0 : cmd == "hold" ? 1 : 2);
+            string n = name(cmd == "click" ? 0 : cmd == "hold" ? 1 : cmd == "drag" ? 2 : 3);
             target = Find(n);
             if (target == null) { Console.WriteLine("no active object " + n); return !Engine.QuitRequested; }
             PointerDriver.Down(target);
@@ -62,6 +62,9 @@ public static class GameHost
             case "wait": Engine.Run(num(1)); break;
             case "click": break;
             case "hold": Engine.Run(num(1)); break;
+            case "holddrag":
+                Engine.Run(num(3));
+                goto case "drag";
             case "drag":
                 for (int i = 0; i < 10; i++) { PointerDriver.Drag(new Vector2(num(2) / 10, num(1) / 10)); Engine.Step(); }
                 break;

@@ -5,6 +5,7 @@ using System.Linq;
 using Percent;
 using Percent.Event;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using static Build;
@@ -48,12 +49,14 @@ public static partial class Scenes
         Activate();
     }
 
-    /// The main menu: five pages side by side (weapon, costume, main, pet, shop) under a scrolling rect,
-    /// the top bar with coins and diamonds, the bottom buttons that scroll to a page, and the popups.
+    /// The main menu: five pages side by side (weapon, costume, main, pet, shop) under a scrolling rect that the
+    /// bottom buttons and a swipe move, the top bar with coins and diamonds, the logo with its hidden bonus, and the
+    /// popups: settings (sound, music, leaderboard, achievements, credits, privacy), rate us, tutorials, how-to-get.
     static void MainUI()
     {
         UIMainManager ui = Root("UIMainManager", false, typeof(UIMainManager)).GetComponent<UIMainManager>();
-        Root("EventSystem", false, typeof(EventSystem));
+        ui.eventSystem = Root("EventSystem", false, typeof(EventSystem)).GetComponent<EventSystem>();
+        Root("Main Camera", false, typeof(Camera)).tag = "MainCamera";
         RectTransform canvas = (RectTransform)Root("Canvas", true, typeof(Canvas)).transform;
         canvas.sizeDelta = new Vector2(1080, 1920);
         RectTransform scroll = Add<RectTransform>("Scroll", canvas);
@@ -61,6 +64,7 @@ public static partial class Scenes
         Type[] types = { typeof(UI_Inventory), typeof(UI_DressingRoom), typeof(RectTransform), typeof(UI_Pet), typeof(UI_Store) };
         Transform[] pages = names.Select((n, i) => Go(n + "Page", scroll, types[i]).transform).ToArray();
         Set(ui, "myCanvasRect", canvas, "scrollTrans", scroll, "scrollListTrans", pages, "scrollAnimCurve", new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)));
+        Action<string, Transform, UnityAction> button = (n, parent, action) => OnClick(Go(n, parent), action);
 
         Transform top = Kids(Add<MainTopInfoUI>("TopInfo", canvas), "coinText=Coin crystalText=Diamond").transform;
         Kids(ui, "topSceneName=Title", top);
@@ -69,22 +73,62 @@ public static partial class Scenes
         for (int i = 0; i < 5; i++)
         {
             int index = i;
-            GameObject button = Go(names[i] + "Button", bar);
-            OnClick(button, () => ui.ScrollMoveIndex(index));
-            (on[i] = Go(names[i] + "ButtonOn", button.transform)).SetActive(i == 2);
-            (off[i] = Go(names[i] + "ButtonOff", button.transform)).SetActive(i != 2);
+            GameObject pageButton = Go(names[i] + "Button", bar);
+            OnClick(pageButton, () => ui.ScrollMoveIndex(index));
+            (on[i] = Go(names[i] + "ButtonOn", pageButton.transform)).SetActive(i == 2);
+            (off[i] = Go(names[i] + "ButtonOff", pageButton.transform)).SetActive(i != 2);
         }
         Set(ui, "activeDownButtons", on, "inactiveDownButtons", off);
         Kids(ui, "logoTrans=Logo mainCharAnim=Hero gameStartBtnTrans=GameStartButton>GameStart youtubeBtnTrans=YoutubeButton>OpenURLYoutube"
             + " facebookBtnTrans=FacebookButton>OpenURLFaceBook", pages[2]);
+        button("SettingButton", pages[2], ui.SettingOn);
         Kids(ui, "-tutorialObjs=Tutorial -tutorial2GoShop=TutorialGoShop -tutorial2GaCha=TutorialGacha -tutorial2GoInven=TutorialGoInventory"
-            + " -weaponLimitRewardPopupObj=WeaponLimitRewardPopup -howToGetObj=HowToGet -giftPanel=GiftPanel -gameStartPopupObj=GameStartPopup", canvas);
-        OnClick(Go("GiftBuyButton", ui.giftPanel.transform), ui.pay);
-        OnClick(Go("GiftCloseButton", ui.giftPanel.transform), ui.close);
+            + " -tutorial2Upgrade=TutorialUpgrade -weaponLimitRewardPopupObj=WeaponLimitRewardPopup -howToGetObj=HowToGet -giftPanel=GiftPanel"
+            + " -gameStartPopupObj=GameStartPopup -settingPopupObj=SettingPopup -rateUsPopup=RateUsPopup getItemDirection=GetItemDirection"
+            + " -touchBlockObj=TouchBlock", canvas);
+        button("GiftBuyButton", ui.giftPanel.transform, ui.pay);
+        button("GiftCloseButton", ui.giftPanel.transform, ui.close);
         GameStartPopup startPopup = G(ui, "gameStartPopupObj").GetComponent<GameStartPopup>();
-        OnClick(Go("CloseButton", startPopup.transform), startPopup.Close);
+        button("CloseButton", startPopup.transform, startPopup.Close);
+        StageButtons(ui, startPopup);
 
+        // First run: the tutorial stage (-1); after it, to the shop and, after the tutorial chest, to the inventory.
+        button("TutorialStartButton", G(ui, "tutorialObjs").transform, () => startPopup.SetStage(-1));
+        button("TutorialGoShopButton", G(ui, "tutorial2GoShop").transform, () => { ui.ScrollMoveIndex(4); ui.TutorialGoShopComplete(); });
+        button("TutorialGoInventoryButton", G(ui, "tutorial2GoInven").transform, () => { ui.ScrollMoveIndex(0); ui.TutorialGoInventoryComplete(); });
+
+        // Settings: UIMainManager's sound and music switches (the On button shows while it is off), the rest SettingPopup's.
+        SettingPopup setting = Comp<SettingPopup>(Comp<CanvasGroup>(G(ui, "settingPopupObj")).gameObject);
+        Transform panel = Kids(setting, "panelRectTransform=Panel -creditObj=Credit").transform.Find("Panel");
+        Set(setting, "canvasGroup", setting.gameObject);
+        Kids(ui, "soundOn=SoundOnButton>SoundOn soundOff=SoundOffButton>SoundOff musicOn=MusicOnButton>MusicOn musicOff=MusicOffButton>MusicOff", panel);
+        button("LeaderboardButton", panel, setting.LeaderBoard);
+        button("AchievementButton", panel, setting.Achievement);
+        button("CreditButton", panel, setting.Credit);
+        button("CreditCloseButton", G(setting, "creditObj").transform, setting.CreditOff);
+        button("PrivacyButton", panel, setting.ShowPravicy);
+        PrivacyPolicy policy = Go("PrivacyPolicyButton", panel, typeof(PrivacyPolicy)).GetComponent<PrivacyPolicy>();
+        OnClick(policy.gameObject, policy.OpenPolicy);
+        button("SettingCloseButton", panel, setting.Close);
+
+        RateUsPopup rate = Comp<RateUsPopup>(Comp<CanvasGroup>(G(ui, "rateUsPopup")).gameObject);
+        Transform ratePanel = Add<RectTransform>("RateUsPanel", rate.transform);
+        Set(rate, "canvasGroup", rate.gameObject, "popupTrans", ratePanel);
+        button("RateUsYesButton", ratePanel, rate.RateUsYes);
+        button("RateUsCloseButton", ratePanel, rate.RateUsClose);
+
+        // The reward burst (icons fly to the top bar's counters) and the logo's hidden bonus: hold the logo, drag it up
+        // above -200, let go; the hidden button that fades in gives the diamonds.
         Transform prefabs = Prefabs("Prefabs");
+        Set(G(ui, "getItemDirection").GetComponent<GetItemDirection>(), "imageSrc", Go("GetItemIcon", prefabs, typeof(RectTransform), typeof(Image),
+            typeof(GetItemDirectionMove)), "diamondTarget", top.Find("Diamond"), "coinTarget", top.Find("Coin"));
+        RectTransform logo = (RectTransform)G(ui, "logoTrans").transform;
+        logo.anchoredPosition = new Vector2(0, -300);
+        Comp<Image>(logo.gameObject);
+        GameObject hidden = Go("HiddenButton", pages[2], typeof(CanvasGroup));
+        hidden.SetActive(false);
+        OnClick(hidden, Set(Comp<LogoHidden>(logo.gameObject), "hiddenButtonCanvasGroup", hidden, "getItemDirection", G(ui, "getItemDirection")).GetHiddenItem);
+
         WeaponPage(ui, canvas, pages[0].GetComponent<UI_Inventory>(), prefabs);
         CostumePage(ui, canvas, pages[1].GetComponent<UI_DressingRoom>(), prefabs);
         PetPage(ui, canvas, pages[3].GetComponent<UI_Pet>(), prefabs);

@@ -1,12 +1,13 @@
 /*
  * A falling building of stacked floors. Awake takes the child floors when floorList is empty and
- * makes itself their building, so floorList[0] is ready before Start. Every physics step caps the
- * fall speed at limitVelocity, as Character does for the hero, keeps the lowest floor from sinking
- * below the ground line and then runs Fixed_Update. Landing plays the lowest floor's ground sound
- * and dust and marks Character.isBuildingOnGround; the first landing over the hero hurts him,
- * unless he is shielding, and marks Character.isCrossBuilding until a bounce lifts the building
- * away. BounceBuilding throws it up, restores the starting limitVelocity and runs AfterBounce.
- * With no floor left it runs BeforeDestroy once, leaves BuildingManager and is destroyed.
+ * makes itself their building, so floorList[0], the lowest, is ready before Start. Its Rigidbody2D
+ * falls onto the scene's ground (the body tagged "Ground"), its speed capped at limitVelocity as
+ * Character caps the hero's; every physics step then runs Fixed_Update. A floor landing on the
+ * ground plays the lowest floor's ground sound and dust and marks Character.isBuildingOnGround.
+ * Reaching the hero on the ground (his trigger collider) hurts him once, unless he is shielding,
+ * and marks Character.isCrossBuilding until a bounce lifts the building away or it is gone.
+ * BounceBuilding throws it up, restores the starting limitVelocity and runs AfterBounce. With no
+ * floor left it runs BeforeDestroy once, leaves BuildingManager and is destroyed.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -20,13 +21,8 @@ public class Building : MonoBehaviour
     public float limitVelocity = 5f;
     float startLimitVelocity;
 
-    /// <summary>
-    /// The hero's standing height, where buildings land.
-    /// </summary>
-    const float groundHeight = -2.9f;
     const float bounceSpeed = 10f;
 
-    bool isOnGround;
     bool isCrossHero;
 
     private void Awake()
@@ -60,56 +56,35 @@ public class Building : MonoBehaviour
         {
             rigidbody2D.velocity = Vector2.down * limitVelocity;
         }
-
-        Floor lowest = null;
-        float bottom = Mathf.Infinity;
-        foreach (Floor floor in floorList)
-        {
-            float y = floor.transform.position.y - floor.spriteRenderer[0].bounds.size.y / 2f;
-            if (y < bottom)
-            {
-                bottom = y;
-                lowest = floor;
-            }
-        }
-
-        if (lowest != null && bottom <= groundHeight && rigidbody2D.velocity.y <= 0)
-        {
-            transform.position += Vector3.up * (groundHeight - bottom);
-            rigidbody2D.velocity = Vector2.zero;
-            if (!isOnGround)
-            {
-                Landing(lowest);
-            }
-        }
-        else if (isOnGround && bottom > groundHeight + 0.01f)
-        {
-            isOnGround = false;
-            PlayerController.Instance.character.isBuildingOnGround = false;
-        }
-
         Fixed_Update();
     }
 
-    void Landing(Floor lowest)
+    void OnCollisionEnter2D(Collision2D col)
     {
-        isOnGround = true;
-        Character character = PlayerController.Instance.character;
-        character.isBuildingOnGround = true;
-        lowest.fbe.OnGroundSound();
-        GameManager.Instance.DustGroundParticle(new Vector3(transform.position.x, groundHeight, 0));
-
-        // The hero is under the building when he is below its lowest floor's middle; a building
-        // that stays on him (floors breaking one by one) hurts him only on arrival.
-        if (!isCrossHero && PlayerController.Instance.transform.position.y < lowest.transform.position.y)
+        if (col.rigidbody == null || !col.rigidbody.CompareTag("Ground") || floorList.Count == 0)
         {
-            isCrossHero = true;
-            character.isCrossBuilding = true;
-            if (!PlayerController.Instance.isShielding)
-            {
-                UIGameManager.Instance.HitCharacter();
-                GameManager.Instance.ShakeRotateCamera();
-            }
+            return;
+        }
+        PlayerController.Instance.character.isBuildingOnGround = true;
+        floorList[0].fbe.OnGroundSound();
+        Bounds bounds = floorList[0].GetComponentInChildren<Collider2D>().bounds;
+        GameManager.Instance.DustGroundParticle(new Vector3(bounds.center.x, bounds.min.y, 0));
+    }
+
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        // A building that stays on the hero (floors breaking one by one) hurts him only on arrival.
+        if (isCrossHero || col.GetComponent<Character>() == null)
+        {
+            return;
+        }
+        isCrossHero = true;
+        PlayerController.Instance.character.isCrossBuilding = true;
+        if (!PlayerController.Instance.isShielding)
+        {
+            UIGameManager.Instance.HitCharacter();
+            UIGameManager.Instance.HitBloodScreen();
+            GameManager.Instance.ShakeRotateCamera();
         }
     }
 
@@ -134,6 +109,7 @@ public class Building : MonoBehaviour
     {
         limitVelocity = startLimitVelocity;
         rigidbody2D.velocity = Vector2.up * bounceSpeed * value;
+        PlayerController.Instance.character.isBuildingOnGround = false;
         LeaveHero();
         AfterBounce();
     }

@@ -267,7 +267,8 @@ public class CostumeBuyPopup : MonoBehaviour
 
     public void Success_ShowADSuccess(string msg)
     {
-        ShowADSuccess();
+        if (msg == "success" || UI_DressingRoom.Instance.ShowCostumeAD(selectSlot))
+            ShowADSuccess();
     }
 
     public void ShowADSuccess()

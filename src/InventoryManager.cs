@@ -4,7 +4,9 @@
  * per weapon of DataManager's table) is serialized with BinaryFormatter, Base64-encoded and stored
  * in ObscuredPrefs as a single string. On load every table weapon gets an entry: a saved one keeps
  * its counts and level and takes its base data from the table again, a missing one starts locked at
- * level 0. Adding pieces and upgrading save at once; other changes persist when SaveData runs.
+ * level 0. A first launch (no save) grants the selected weapon, SWORD_01, as the hero's starting
+ * weapon, as PlayerInfo grants the starting outfit. Adding pieces and upgrading save at once; other
+ * changes persist when SaveData runs.
  */
 using System;
 using System.Collections.Generic;
@@ -85,6 +87,11 @@ public class InventoryManager : MonoBehaviour
             myData.myWeaponDataList.Add(data);
             myWeaponDataDic.Add(baseData.weaponKey, data);
         }
+
+        if (saved == null)
+        {
+            AddNewWeapon(myData.selectWeaponKey, 1);
+        }
     }
 
     public void SaveData()
@@ -105,8 +112,8 @@ public class InventoryManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The first piece of a weapon unlocks it at level 1 and marks it new; every other piece counts
-    /// toward the next upgrade.
+    /// Every piece counts toward the next upgrade; the first one also unlocks the weapon at level 1
+    /// and marks it new.
     /// </summary>
     public void AddNewWeapon(EWeapon key, int count)
     {
@@ -116,7 +123,6 @@ public class InventoryManager : MonoBehaviour
             data.IsHave = true;
             data.isNew = true;
             data.Level = Mathf.Max(data.Level, 1);
-            count--;
         }
         data.HaveCount += count;
         SaveData();

@@ -97,7 +97,7 @@ public class SocialPlatformManager : MonoBehaviour
 
     public void ReportLeaderBoardScore(string leaderboardID, long score)
     {
-        
+        Social.ReportScore(score, leaderboardID, HandleProgressReported);
     }
 
   
@@ -134,7 +134,7 @@ public class SocialPlatformManager : MonoBehaviour
 
     public void ReportAchievementProgress(string achievementId, double progress)
     {
-        
+        Social.ReportProgress(achievementId, progress, HandleAchieVEmentReported);
     }
 
     void HandleAchieVEmentReported(bool success)

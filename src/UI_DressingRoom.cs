@@ -4,7 +4,8 @@
  * character previews that costume; closing the popup puts the saved costume back on. While the
  * popup is open the character stands at the popup's preview point (CharacterMoveOn/Off, called by
  * the popup itself). The selected slots show the equipped item of each category, on every enable
- * and after each equip.
+ * and after each equip. A watched ad for an ad costume is counted here (ShowCostumeAD); the popup
+ * grants the costume once the views reach its price.
  */
 using UnityEngine;
 
@@ -128,6 +129,26 @@ public class UI_DressingRoom : MonoBehaviour
         pantsSelectedSlot.SetCostumeData(DataManager.Instance.GetCostumePants(myData.myCostumePants));
         hatSelectedSlot.SetCostumeData(DataManager.Instance.GetCostumeHat(myData.myCostumeHat));
         shieldSelectedSlot.SetCostumeData(DataManager.Instance.GetCostumeShield(myData.myCostumeShield));
+    }
+
+    /// <summary>
+    /// Counts one watched ad for the slot's costume; true once the views reach its price.
+    /// </summary>
+    public bool ShowCostumeAD(CostumeSlot slot)
+    {
+        switch (slot.mySlotType)
+        {
+            case ECostumeType.Head:
+                return PlayerInfo.Instance.ShowCostumeAD(slot.myHeadData.key);
+            case ECostumeType.Clothes:
+                return PlayerInfo.Instance.ShowCostumeAD(slot.myClothesData.key);
+            case ECostumeType.Pants:
+                return PlayerInfo.Instance.ShowCostumeAD(slot.myPantsData.key);
+            case ECostumeType.HAT:
+                return PlayerInfo.Instance.ShowCostumeAD(slot.myHatData.key);
+            default:
+                return PlayerInfo.Instance.ShowCostumeAD(slot.myShieldData.key);
+        }
     }
 
     public void CharacterMoveOn()

@@ -18,6 +18,17 @@ public abstract class GameTest : IDisposable
         Engine.Reset();
     }
 
+    /// Runs the commands through the start and returns what they printed.
+    protected static string Run(params string[] commands)
+    {
+        TextWriter old = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try { foreach (string c in commands) GameHost.Execute(c); }
+        finally { Console.SetOut(old); }
+        return output.ToString();
+    }
+
     public void Dispose()
     {
         Engine.Reset();

@@ -1,7 +1,7 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing). The store always answers unpaid: Initialize succeeds
-// with the configured products, but InitiatePurchase never calls ProcessPurchase; it reports
-// OnPurchaseFailed(product, UserCancelled). Apple restore answers false. Only tests may set
-// UnityPurchasing.TestOnlyPaid, which makes a purchase reach ProcessPurchase as a paid store would.
+// with the configured products, but InitiatePurchase only prints that the purchase was not paid and calls
+// no purchase callback. Apple restore answers false. Only tests may set UnityPurchasing.TestOnlyPaid,
+// which makes a purchase of a configured product reach ProcessPurchase as a paid store would.
 using System;
 using System.Collections.Generic;
 
@@ -89,14 +89,12 @@ namespace UnityEngine.Purchasing
             public void InitiatePurchase(string productId)
             {
                 ProductDefinition definition = products.Find(d => d.id == productId);
-                Product product = new Product(definition ?? new ProductDefinition(productId, ProductType.Consumable));
-                if (definition == null) { listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable); return; }
-                if (!TestOnlyPaid)
+                if (definition == null || !TestOnlyPaid)
                 {
                     Debug.Log("IAP purchase " + productId + ": not paid");
-                    listener.OnPurchaseFailed(product, PurchaseFailureReason.UserCancelled);
                     return;
                 }
+                Product product = new Product(definition);
                 string transaction = Guid.NewGuid().ToString("N");
                 transactionLog.Add(transaction);
                 product.receipt = "{\"Store\":\"fake\",\"TransactionID\":\"" + transaction + "\",\"Payload\":\"\"}";
