@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 public class MainMenuTests : GameTest
@@ -17,16 +16,6 @@ public class MainMenuTests : GameTest
     }
 
     static string Music() => BGMManager.Instance.GetComponentsInChildren<AudioSource>().FirstOrDefault(s => s.isPlaying)?.clip.name;
-
-    /// Holds the logo (pointer down for 0.6 s), drags it up by dy and lets go.
-    static void HoldAndDragLogo(float dy)
-    {
-        PointerDriver.Down(GameHost.Find("Logo"));
-        Engine.Run(0.6f);
-        for (int i = 0; i < 10; i++) { PointerDriver.Drag(new Vector2(0, dy / 10)); Engine.Step(); }
-        PointerDriver.Up();
-        Run("wait 1.5");
-    }
 
     [Fact]
     public void BottomButtonsAndSwipesMoveThePagesAndCrossFadeTheMusic()
@@ -158,18 +147,18 @@ public class MainMenuTests : GameTest
     public void TheHiddenLogoBonusGivesItsDiamondsOnceAndNeverAgain()
     {
         Boot();
-        HoldAndDragLogo(50);
+        Run("holddrag Logo 0.6 0 50", "wait 1.5");
         Assert.DoesNotContain("HiddenButton", GameHost.Show());
-        HoldAndDragLogo(200);
+        Run("holddrag Logo 0.6 0 200", "wait 1.5");
         Run("click HiddenButton", "wait 0.5");
         Assert.Contains("GetItemIcon(Clone)", GameHost.Show());
         Run("wait 3");
         Assert.Contains("Diamond \"111\"", GameHost.Show());
         Assert.DoesNotContain("GetItemIcon(Clone)", GameHost.Show());
-        HoldAndDragLogo(200);
+        Run("holddrag Logo 0.6 0 200", "wait 1.5");
         Assert.DoesNotContain("HiddenButton", GameHost.Show());
         Boot();
-        HoldAndDragLogo(200);
+        Run("holddrag Logo 0.6 0 200", "wait 1.5");
         Assert.DoesNotContain("HiddenButton", GameHost.Show());
         Assert.Equal(111, (int)Data.crystal);
     }
