@@ -1,7 +1,8 @@
 // Scene 2, the game: the camera rig, the hero (weapon, costume, pet), the HUD with its controls and
 // popups, the building manager with the six stage backgrounds, the ground the buildings land on, and
 // the prefabs the code instantiates: buildings of floors on the "Floor" layer, effects, damage and
-// coin texts. Also the main menu's stage buttons (StageButtons, called from MainUI).
+// coin texts, the weapon skills' effects and the bosses' attack parts (animation events played by
+// ClipEvents). Also the main menu's stage buttons (StageButtons, called from MainUI).
 using System;
 using System.Linq;
 using System.Reflection;
@@ -48,6 +49,7 @@ public static partial class Scenes
         Comp<SpriteRenderer>(G(gm, "blackBGObj"));
         Effects(gm, prefabs, "floorDustParticleObjSrc floorDustLeftParticleObjSrc floorDustRightParticleObjSrc hitSrc fireHitSrc criticalHitSrc"
             + " skillActiveSrc skillActiveDustSrc skillActiveRedSrc skillActiveRedDustSrc shieldBounceEffectSrc warningObj");
+        G(gm, "warningObj").GetComponent<AutoDestroy>().duration = 1.5f;   // until the rose's vines come
 
         // The camera rig follows the hero upward; its model child shakes; the camera sees 16 units high.
         CameraFollow follow = Root("CameraRig", false, typeof(CameraFollow)).GetComponent<CameraFollow>();
@@ -77,6 +79,7 @@ public static partial class Scenes
         Comp<WingControl>(Go("Wing", model.transform, typeof(Animator)));
         GameObject weapon = Go("Weapon", prefabs, typeof(SpriteRenderer), typeof(WeaponBase));
         Set(weapon.GetComponent<WeaponBase>(), "spriteRenderer", weapon);
+        SkillParts(weapon.GetComponent<WeaponBase>(), prefabs);
         Set(Comp<CharacterWeapon>(Go("Weapon", hero.transform)), "weaponObjSrc", weapon);
         Go("Shield", hero.transform, typeof(SpriteRenderer), typeof(ShieldBase));
         Go("PetSpawner", hero.transform, typeof(PetSpawner)).transform.localPosition = new Vector3(-1, 1.5f, 0);
@@ -84,6 +87,9 @@ public static partial class Scenes
         Effects(pc, prefabs, "hitParticle01Src hitParticle02Src hitParticle03Src");
         Kids(pc, "skillEffectSrc=SkillSlash", prefabs);
         Comp<SkillSlash>(G(pc, "skillEffectSrc"));
+        BoxCollider2D slash = Comp<BoxCollider2D>(G(pc, "skillEffectSrc"));
+        slash.isTrigger = true;
+        slash.size = new Vector2(FloorWidth, 1);
         Effects(hero.GetComponent<Character>(), prefabs, "jumpParticleSrc");
 
         UIGameManager ui = GameUI(cam, events, pc, uiPrefabs);
@@ -117,6 +123,7 @@ public static partial class Scenes
             }
         }
         Set(bm, "backGroundObjs", backgrounds);
+        BossParts(backgrounds, prefabs);
 
         // The ground the buildings land on, its top at -3, just under the hero's floor line: a hero falling
         // onto it is snapped back up to -2.9 by Character, so he never rests on it. A kinematic body, since
@@ -144,7 +151,8 @@ public static partial class Scenes
         Set(ui, "mainCanvasGroup", Comp<CanvasGroup>(main.gameObject));
         Kids(ui, "scoreText=Score waveNumText=Wave gameProgressTopImage=Progress coinUITrans=Coins diamondUITrans=Diamonds hearts*4=Heart blanks*4=Blank"
             + " floorHpObj=FloorHp comboCanvas=Combo -stageNameCanvasGroup=StageName -bossMessageTrans=BossMessage -bossMessageShadowTrans=BossMessageShadow"
-            + " heartPivotTrans=HeartPivot damagePosTrans=Damages particle=HeartParticle getItemDirectionManager=GetItemDirection", main);
+            + " heartPivotTrans=HeartPivot damagePosTrans=Damages particle=HeartParticle", main);
+        Kids(ui, "getItemDirectionManager=GetItemDirection", canvas);   // also at game over, when Main is hidden
         Set(ui, "heartTargetTrans", main.Find("Heart4"), "stageNameTrans", G(ui, "stageNameCanvasGroup"));
         Kids(ui, "waveArrowRectTransform=WaveArrow", G(ui, "gameProgressTopImage").transform);
         Kids(ui, "floorHpBarTrans=HpBar floorHpTopImage=HpFill floorHpText=HpText", G(ui, "floorHpObj").transform);
@@ -221,11 +229,88 @@ public static partial class Scenes
         foreach (UnityAction a in actions) OnClick(g, a);
     }
 
-    /// One prefab per field under the prefabs root, each destroying itself after a while.
-    static void Effects(Component owner, Transform prefabs, string fields)
+    /// One prefab per field under the prefabs root, each destroying itself after a while (of real time
+    /// when unscaled: the skills play while time stands still).
+    static void Effects(Component owner, Transform prefabs, string fields, bool unscaled = false)
     {
         Kids(owner, fields, prefabs);
-        foreach (string f in fields.Split(' ')) Comp<AutoDestroy>(G(owner, f));
+        foreach (string f in fields.Split(' ')) Comp<AutoDestroy>(G(owner, f)).isUnscaleTime = unscaled;
+    }
+
+    /// An animation clip's events as the Animator would fire them: "SECONDS Method" entries, each sent
+    /// (SendMessage) to the object's behaviours that long after it is enabled, in real time when unscaled.
+    public class ClipEvents : MonoBehaviour
+    {
+        public bool unscaled;
+        public string[] events;
+
+        void OnEnable() { StartCoroutine(Play()); }
+
+        System.Collections.IEnumerator Play()
+        {
+            float t = 0;
+            foreach (string[] e in events.Select(e => e.Split(' ')))
+            {
+                for (; t < float.Parse(e[0], System.Globalization.CultureInfo.InvariantCulture); t += unscaled ? Time.unscaledDeltaTime : Time.deltaTime) yield return null;
+                SendMessage(e[1]);
+            }
+        }
+    }
+
+    static GameObject Clip(GameObject g, bool unscaled, params string[] events)
+    {
+        ClipEvents c = Comp<ClipEvents>(g);
+        c.unscaled = unscaled;
+        c.events = events;
+        return g;
+    }
+
+    /// The weapon skills' effects: the thunder of the critical buff (its clip strikes the floors above),
+    /// the dragon head of the gigantic, the axe men, sparks and explosion of the one-punch, the magic
+    /// circle (three sprites) and bomb of the flame spell.
+    static void SkillParts(WeaponBase weapon, Transform prefabs)
+    {
+        Effects(weapon, prefabs, "axeMan01Src axeMan02Src axeMan03Src axeMan04Src redSparkSrc01 redSparkSrc02 redSparkSrc03 superExplosionSrc dragonHeadObj", true);
+        foreach (string f in new[] { "axeMan01Src", "axeMan02Src", "axeMan03Src", "axeMan04Src" }) Comp<Animator>(G(weapon, f));
+        GameObject circle = Go("MagicCircle", prefabs);
+        for (int i = 1; i <= 3; i++) Add<SpriteRenderer>("Sprite" + i, circle.transform);
+        Comp<MagicCircle>(circle);
+        Set(weapon, "magicCircleSrc", circle, "magicBombSrc", Go("MagicBomb", prefabs, typeof(Animator)), "dragonSprite", Resources.Load<Sprite>("Weapon/dragon"));
+        ThunderParticle thunder = Go("Thunder", prefabs, typeof(ThunderParticle)).GetComponent<ThunderParticle>();
+        Effects(thunder, prefabs, "thunderBombSrc thunderDustSrc", true);
+        Comp<AutoDestroy>(Clip(thunder.gameObject, true, "0 ThunderDust", "0.1 OnCharacterWhite", "0.2 Blink", "0.4 ThunderBomb", "0.5 OnCharacterBlink")).isUnscaleTime = true;
+        Set(weapon, "thunderParticleObj", thunder);
+    }
+
+    /// The bosses' attack parts: the rose's vines (one a lane; the clip opens the stem's trigger for a
+    /// moment), the submarine's poison bombs on the "Floor" layer (the shield turns them aside) hanging
+    /// from a point under it, and the effect the hell boss leaves when it breaks.
+    static void BossParts(GameObject[] backgrounds, Transform prefabs)
+    {
+        GameObject vine = Go("Vine", prefabs, typeof(AutoDestroy));
+        vine.GetComponent<AutoDestroy>().duration = 1.5f;
+        GameObject stem = Clip(Go("Stem", vine.transform, typeof(Animator), typeof(BoxCollider2D), typeof(Vine)), false, "0.3 EnableCollider", "0.35 ParticlePlay", "0.8 DisableCollider");
+        BoxCollider2D box = stem.GetComponent<BoxCollider2D>();
+        box.isTrigger = true;
+        box.size = new Vector2(2, 3);
+        box.offset = new Vector2(0, 1.55f);
+        Set(stem.GetComponent<Vine>(), "col", box);
+        Set(G(backgrounds[0].GetComponent<StageForestInfo>(), "bossRoseSrc").GetComponent<BuildingRoseBoss>(), "vineSrc", vine);
+
+        GameObject bomb = Go("PoisonBomb", prefabs, typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(PoisonEffect), typeof(FloorPoison));
+        bomb.layer = FloorLayer;
+        bomb.GetComponent<BoxCollider2D>().size = new Vector2(1.5f, 1.5f);
+        Add<SpriteRenderer>("Sprite", bomb.transform).transform.localScale = new Vector3(1.5f, 1.5f, 1);
+        Effects(bomb.GetComponent<PoisonEffect>(), prefabs, "tempParticle");
+        Transform submarine = G(backgrounds[1].GetComponent<StageDeepSeatInfo>(), "bossSrc").transform;
+        Transform point = Go("BombPoint", submarine).transform;
+        point.localPosition = new Vector3(0, -1.2f, 0);
+        Set(submarine.GetComponent<BuildingBossSubmarine>(), "poisonBuildSrc", bomb, "spawnPosTrans", point);
+
+        GameObject devil = Clip(Go("DevilDestroy", prefabs, typeof(DevilDestroyEffect), typeof(AutoDestroy)), false, "0.5 Bomb");
+        devil.GetComponent<AutoDestroy>().duration = 2;
+        Kids(devil.GetComponent<DevilDestroyEffect>(), "bossObj=Devil particles*3=Explosion");
+        Set(G(backgrounds[5].GetComponent<StageHellInfo>(), "bossSrc").transform.Find("Floor1").GetComponent<DevilEffect>(), "effect", devil);
     }
 
     /// The names of a type's serialized fields of one type, for Kids.

@@ -107,8 +107,8 @@ public class Floor : MonoBehaviour
 
         GameManager.Instance.AddScore(score);
 
-        // The pet gold bonus is a fraction, e.g. 0.2 pays 12 for a coin value of 10.
-        int gold = coin + (int)(coin * PlayerController.Instance.petGoldBonus);
+        // The pet gold bonus is in percent, e.g. 20 pays 12 for a coin value of 10.
+        int gold = coin + (int)(coin * PlayerController.Instance.petGoldBonus / 100);
         if (PlayerInfo.Instance.myData.isDoubleCoin)
         {
             gold *= 2;
