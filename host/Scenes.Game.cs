@@ -191,6 +191,8 @@ public static partial class Scenes
         OnClick(Go("HomeButton", over), ui.GoMainUI);
         OnClick(Go("RestartButton", over), ui.GameRestart);
         OnClick(Go("LeaderboardButton", over), ui.SocialLeaderBoard);
+        OnClick(Go("FacebookButton", over), ui.OpenURLFacebook);
+        OnClick(Go("YoutubeButton", over), ui.OpenURLYouTube);
 
         GameObject oneMore = G(ui, "onemorePopup");
         Set(ui, "onemorePopupCanvasGroup", Comp<CanvasGroup>(oneMore));

@@ -131,16 +131,19 @@ public class MainMenuTests : GameTest
     }
 
     [Fact]
-    public void ExtraDataShowsTheHowToGetPanelAndOnlyWithTheSettingsFile()
+    public void ExtraDataShowsTheHowToGetPanelAndSetsTheFacebookAddressOnlyWithTheSettingsFile()
     {
         Boot();
         Assert.DoesNotContain("HowToGet", GameHost.Show());
         string settings = Path.Combine(dataDir, "sdk.json");
-        File.WriteAllText(settings, "{\"extraData\": {\"how\": 1, \"facebook\": \"https://facebook.example/royal\"}}");
+        File.WriteAllText(settings, "{\"showAds\": false, \"extraData\": {\"how\": 1, \"facebook\": \"https://facebook.example/royal\"}}");
         Environment.SetEnvironmentVariable("GAME_SDK_SETTINGS", settings);
         Boot();
         Assert.Contains("HowToGet", GameHost.Show());
         Assert.Equal("https://facebook.example/royal", PlayerInfo.Instance.facebookURL);
+        // The game-over panel's Facebook button opens that address.
+        Run("load 2", "wait 6.3", "hold ShieldButton 0.3", "wait 3", "hold ShieldButton 0.3", "wait 5");
+        Assert.Contains("OpenURL: https://facebook.example/royal", Run("click FacebookButton"));
     }
 
     [Fact]
