@@ -9,11 +9,6 @@ using Xunit;
 /// stage and game clear, the game over's ad coins, revive and leaderboard.
 public class GameSkillTests : GameTest
 {
-    static new void Run(params string[] commands)
-    {
-        foreach (string c in commands) GameHost.Execute(c);
-    }
-
     static PlayerController Hero => PlayerController.Instance;
     static BuildingManager Manager => BuildingManager.Instance;
     static string Shown => GameHost.Show();
@@ -286,11 +281,7 @@ public class GameSkillTests : GameTest
         Assert.Equal("10", SJ.Instance.WatchedAds.Last());
         Assert.Equal(2 * coins, (int)PlayerInfo.Instance.myData.coin);
         Assert.Contains("GotAdCoins", Shown);
-        StringWriter log = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(log);
-        try { Run("click LeaderboardButton"); } finally { Console.SetOut(console); }
-        Assert.Contains("Social: leaderboard shown", log.ToString());
+        Assert.Contains("Social: leaderboard shown", Run("click LeaderboardButton"));
     }
 
     [Fact]

@@ -6,11 +6,6 @@ using Xunit;
 /// A run in scene 2, driven as a player: stage select, controls, waves, hearts and game over, pause, tutorial.
 public class GameTests : GameTest
 {
-    static void Run(params string[] commands)
-    {
-        foreach (string c in commands) GameHost.Execute(c);
-    }
-
     static PlayerController Hero => PlayerController.Instance;
     static Building FirstBuilding => BuildingManager.Instance.spawnBuildingList[0];
 

@@ -7,7 +7,6 @@ public class PetCostumeTests : GameTest
 {
     static MyData Data => PlayerInfo.Instance.myData;
 
-    static void Run(params string[] lines) { foreach (string line in lines) GameHost.Execute(line); }
 
     static void Boot(params string[] then) { GameHost.Start(); Run("wait 4"); Run(then); }
 
