@@ -119,6 +119,8 @@ public static class GameHost
         else if (tmp != null) sb.Append(" \"").Append(tmp.text).Append('"');
         Image img = g.GetComponent<Image>();
         if (img != null && img.fillAmount != 1f) sb.Append(" fill=").Append(img.fillAmount.ToString("0.##", CultureInfo.InvariantCulture));
+        CanvasGroup group = g.GetComponent<CanvasGroup>();
+        if (group != null && group.alpha < 1f) sb.Append(" alpha=").Append(group.alpha.ToString("0.##", CultureInfo.InvariantCulture));
         sb.Append('\n');
         for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), depth + 1, sb);
     }

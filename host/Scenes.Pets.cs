@@ -45,6 +45,6 @@ public static partial class Scenes
         Set(gacha, "textObj", number);
 
         // CenterMessage's prefab, unless the main menu's builder made one already.
-        if (G(ui, "messageSrc") == null) Set(ui, "messageSrc", Go("Message", prefabs, typeof(Text), typeof(Message)));
+        if (G(ui, "messageSrc") == null) Set(ui, "messageSrc", Go("Message", prefabs, typeof(Text), typeof(Message), typeof(AutoDestroy)));
     }
 }

@@ -355,6 +355,7 @@ public class UIGameManager : MonoBehaviour
     public void StageMessage()
     {
         stageNameTrans.gameObject.SetActive(true);
+        stageNameCanvasGroup.alpha = 1;
         waveTextText.text = string.Format("第 {0} 波", (BuildingManager.Instance.BUILDINGLEVEL / 10) * 10 + 1);
         string text = string.Empty;
         switch (BuildingManager.Instance.BUILDINGLEVEL / 10)

@@ -208,6 +208,7 @@ public class GameSkillTests : GameTest
         Assert.Equal(100, Social.Progress[SocialPlatformManager.ACHIEVEMENT_WAVE10_CLEAR]);
         for (int i = 0; i < 100 && !Shown.Contains("StageTitle"); i++) Run("wait 0.1");
         Assert.Contains("StageTitle \"浅绿海洋\"", Shown);
+        Assert.DoesNotContain("StageName alpha=", Shown);   // the banner is seen again, not left faded out
         Assert.Contains("\n  DeepSeat\n", Shown);
         Assert.DoesNotContain("\n  Forest\n", Shown);
         Run("wait 2");

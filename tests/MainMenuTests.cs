@@ -98,8 +98,8 @@ public class MainMenuTests : GameTest
             "click PrivacyPolicyButton");
         Assert.Contains("OpenURL: market://details?id=com.example.royalblade", printed);
         Assert.Contains("OpenURL: http://privacy.example/privacyPolicy", printed);
-        Assert.Contains("--------------OpenURLFaceBook", printed);
-        Assert.Contains("--------------OpenURLYoutube", printed);
+        Assert.Contains("OpenURL: https://www.facebook.com/gamestudio.example", printed);
+        Assert.Contains("OpenURL: https://www.youtube.com/channel/CHANNEL_ID", printed);
         Boot();
         Assert.DoesNotContain("RateUsPopup", GameHost.Show());
     }
@@ -108,7 +108,11 @@ public class MainMenuTests : GameTest
     public void EscapeQuitsThroughTheSdkExitDialog()
     {
         GameHost.Start();
-        Run("wait 4");
+        Run("wait 4", "click GameStartButton", "wait 0.5");
+        // With the stage select open, Escape closes it (its back-button action) and the game goes on.
+        Assert.True(GameHost.Execute("key Escape"));
+        Assert.False(Engine.QuitRequested);
+        Assert.DoesNotContain("GameStartPopup", GameHost.Show());
         TextWriter old = Console.Out;
         Console.SetOut(new StringWriter());
         bool goesOn = GameHost.Execute("key Escape");
@@ -141,7 +145,8 @@ public class MainMenuTests : GameTest
         Boot();
         Assert.Contains("HowToGet", GameHost.Show());
         Assert.Equal("https://facebook.example/royal", PlayerInfo.Instance.facebookURL);
-        // The game-over panel's Facebook button opens that address.
+        // The main page's and the game-over panel's Facebook buttons open that address.
+        Assert.Contains("OpenURL: https://facebook.example/royal", Run("click FacebookButton"));
         Run("load 2", "wait 6.3", "hold ShieldButton 0.3", "wait 3", "hold ShieldButton 0.3", "wait 5");
         Assert.Contains("OpenURL: https://facebook.example/royal", Run("click FacebookButton"));
     }

@@ -48,6 +48,8 @@ public class PetCostumeTests : GameTest
         PlayerInfo.Instance.AddDiamond(299);
         Boot("click PetButton", "wait 1", "click GetPetButton");
         Assert.Contains("\"Not enough diamonds!\"", GameHost.Show());
+        Run("wait 1");
+        Assert.DoesNotContain("Not enough diamonds!", GameHost.Show());
         Assert.False(Active("PetGacha"));
         Assert.Equal(299, (int)Data.crystal);
     }
