@@ -44,4 +44,20 @@ public class DemoTests : GameTest
         Assert.Contains("Json is Null", log);
         Assert.Null(StageDataManager.Instance.stageData);
     }
+
+    [Fact]
+    public void StageToolLoadsTheStageItSaved()
+    {
+        InDemo("click execute");
+        string resource = Path.Combine(AppContext.BaseDirectory, "Resources", "StageJson", "Stage_1.json");
+        Directory.CreateDirectory(Path.GetDirectoryName(resource));
+        File.Copy(Path.Combine(dataDir, "StageJson", "Stage_1.json"), resource, true);
+        try
+        {
+            string log = Run("click execute2");
+            Assert.DoesNotContain("Json is Null", log);
+            Assert.DoesNotContain("Exception", log);
+        }
+        finally { File.Delete(resource); }
+    }
 }
