@@ -27,6 +27,14 @@ public class GameSkillTests : GameTest
         Run("load 2", "wait 4.4");
     }
 
+    /// Boots with the pet owned, equips it through the pet page and plays stage one.
+    static void PlayStage(EPet pet)
+    {
+        GameHost.Start();
+        PlayerInfo.Instance.GetPet(pet);
+        Run("wait 4", "click PetButton", "wait 1", "click Pet " + pet, "click MainButton", "wait 1", "load 2", "wait 4.4");
+    }
+
     /// Attacks until the skill gauge is full, waits for a building above the hero, slides the attack button up.
     static Building FireSkill()
     {
@@ -162,9 +170,7 @@ public class GameSkillTests : GameTest
     [Fact]
     public void PegasusGivesItsExtraHitCriticalsBonusHeartAndWings()
     {
-        GameHost.Start();
-        PlayerInfo.Instance.GetPet(EPet.PEGASUS);
-        Run("wait 4", "click PetButton", "wait 1", "click Pet PEGASUS", "click MainButton", "wait 1", "load 2", "wait 4.4");
+        PlayStage(EPet.PEGASUS);
         Assert.Contains("PetSpawner\n    PEGASUS(Clone)", Shown);
         Assert.Contains("    Wing\n", Shown);
         Assert.Equal(4, Hearts);
@@ -177,9 +183,7 @@ public class GameSkillTests : GameTest
     [Fact]
     public void AngelCatShortensTheShieldCoolTimeAndAddsThirtyPercentGold()
     {
-        GameHost.Start();
-        PlayerInfo.Instance.GetPet(EPet.ANGELCAT);
-        Run("wait 4", "click PetButton", "wait 1", "click Pet ANGELCAT", "click MainButton", "wait 1", "load 2", "wait 4.4");
+        PlayStage(EPet.ANGELCAT);
         Assert.DoesNotContain("Wing\n", Shown);
         Run("hold ShieldButton 0.1", "wait 1.1");
         Assert.Null(GameHost.Find("CoolTime"));
