@@ -166,9 +166,9 @@ public class BuildingBossSphinx : Building
 
         yield return new WaitForSeconds(7f);
 
-        // Waits for a running slam to finish, since both coroutines tween the body and switch
-        // isKinematic.
-        yield return new WaitUntil(()=>!isDropDown);
+        // Waits for a running slam to finish, hovering or dropping, since both coroutines tween the
+        // body and switch isKinematic.
+        yield return new WaitUntil(()=>!isDownSkill);
         isSkilling = true;
         transform.DOMoveY(targetY, 0.6f);
         rigidbody2D.isKinematic = true;

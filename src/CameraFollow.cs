@@ -65,7 +65,8 @@ public class CameraFollow : MonoBehaviour
         WaitForEndOfFrame wait = new WaitForEndOfFrame();
         while (true)
         {
-            transform.position = targetTrans.position + offsetPos;
+            if (!isCameraFollowPause && !isPause)
+                transform.position = targetTrans.position + offsetPos;
             yield return wait;
         }
     }

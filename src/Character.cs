@@ -239,6 +239,7 @@ public class Character : MonoBehaviour
         {
             return;
         }
+        float velocityY = rigidbody2D.velocity.y;
         rigidbody2D.velocity = Vector3.zero; 
         if (col.rigidbody.gravityScale > 0.4f) {
             rigidbody2D.gravityScale = col.rigidbody.gravityScale;
@@ -246,7 +247,7 @@ public class Character : MonoBehaviour
 
         // Delay before gravity resets to 1, interpolated from 0.4 s at upward speed 20 to 0.7 s at
         // speed 0 and below.
-        float velocityRatio = Mathf.InverseLerp(20f, 0f, rigidbody2D.velocity.y);
+        float velocityRatio = Mathf.InverseLerp(20f, 0f, velocityY);
         float waitGravity = Mathf.Lerp(0.4f, 0.7f, velocityRatio);
 
         // Restarting the timer means repeated collisions extend the borrowed gravity instead of

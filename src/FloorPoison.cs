@@ -70,6 +70,7 @@ public class FloorPoison : Floor
 		if (transform.position.y - spriteRenderer[0].bounds.size.y / 2f < -2.9f)
 		{
 			Object.Destroy(base.gameObject);
+			enabled = false;
 			Effect();
 			GameManager.Instance.ShakeRotateCamera();
 		}

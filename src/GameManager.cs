@@ -326,7 +326,7 @@ public class GameManager : MonoBehaviour
 	{
 		if ((bool)whiteBGObj)
 		{
-			whiteBGObj.SetActive(value: false);
+			whiteBGObj.SetActive(value: true);
 		}
 		yield return new WaitForSecondsRealtime(0.1f);
 		if ((bool)whiteBGObj)
@@ -339,7 +339,7 @@ public class GameManager : MonoBehaviour
 		}
 		if ((bool)blackBGObj)
 		{
-			blackBGObj.SetActive(value: false);
+			blackBGObj.SetActive(value: true);
 		}
 		if (isSameTime && skillBgOffAction != null)
 		{

@@ -722,6 +722,7 @@ public class PlayerController : MonoBehaviour
         petCriticalPercent = 0;
         petShieldCoolTime = 0;
         petGoldBonus = 0;
+        petBonusHeart = 0;
 
         for (int i = 0; i < myPetData.petAbilitys.Length; i++)
         {

@@ -76,12 +76,12 @@ public class StageForestInfo : StageInfo
     private void Awake()
     {
         Instance = this;
-        BuildingManager.Instance.selectStageInfo = this;
     }
 
 
     private void OnEnable()
     {
+        BuildingManager.Instance.selectStageInfo = this;
         Camera.main.backgroundColor = bgColor;
     }
 
@@ -157,7 +157,7 @@ public class StageForestInfo : StageInfo
 
     public override void SpawnFirstSpecial()
     {
-        GameObject go = Instantiate(slimeSrc, new Vector3(0, PlayerController.Instance.transform.position.y + 16f, 0), Quaternion.identity);
+        GameObject go = Instantiate(mushroomSrc, new Vector3(0, PlayerController.Instance.transform.position.y + 16f, 0), Quaternion.identity);
         Building building = go.GetComponent<Building>();
         BuildingManager.Instance.AddBuilding(building);
     }

@@ -31,7 +31,7 @@ public class Swipe : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerU
         }
 
         pointerId = eventData.pointerId;
-        touchDown = eventData.position;
+        lastTouchPos = touchDown = eventData.position;
     }
 
     public void OnDrag(PointerEventData eventData) {

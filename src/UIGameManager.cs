@@ -759,7 +759,7 @@ public class UIGameManager : MonoBehaviour
         }
         Debug.Log("----------------------广告位10" + SJ.Instance.isShowADS("10"));
         getAdsCoinBtnObj.SetActive(SJ.Instance.isShowADS("10"));
-        getCoinNotDouble.SetActive(SJ.Instance.isShowADS("10"));
+        getCoinNotDouble.SetActive(getCoinNotDouble.activeSelf && SJ.Instance.isShowADS("10"));
         
         SocialPlatformManager.Instance.ScoreReport(GameManager.Instance.SCORE);
     }

@@ -90,7 +90,10 @@ public class GameSkillTests : GameTest
 
         Building building = FireSkill();
         int floors = building.floorList.Count;
-        Run("wait 1.2");
+        Run("wait 0.05");
+        Assert.Contains("\n  WhiteBG\n", Shown);
+        Run("wait 1.15");
+        Assert.Contains("\n  BlackBG\n", Shown);
         Assert.Equal(0f, Time.timeScale);
         Assert.Contains("TouchBlock", Shown);
         Assert.True(building == null || building.floorList.Count < floors);
@@ -178,6 +181,10 @@ public class GameSkillTests : GameTest
         Assert.Contains("damageBonusText(Clone)", Shown);
         for (int i = 0; i < 30 && !Shown.Contains("damageCriticalText"); i++) Run("key X");
         Assert.Contains("damageCriticalText(Clone)", Shown);
+
+        PlayerInfo.Instance.myData.myPet = EPet.CAT;   // a pet without the bonus heart
+        GameHost.Find("PetSpawner").GetComponent<PetSpawner>().Refresh();
+        Assert.Equal(0, Hero.petBonusHeart);
     }
 
     [Fact]
@@ -231,6 +238,23 @@ public class GameSkillTests : GameTest
         Assert.Equal(hearts - 1, Hearts);
         Run("wait 1.5", "hold ShieldButton 0.6", "wait 0.5");
         Assert.Equal(hearts - 1, Hearts);
+    }
+
+    [Fact]
+    public void SphinxSlamLateInItsFadedPhaseKeepsTheFadeUntilTheShieldEndsTheSlam()
+    {
+        Building boss = Boss(3);
+        Assert.IsType<BuildingBossSphinx>(boss);
+        HitOnce(boss);
+        Run("wait 8.3");
+        HitOnce(boss);
+        Run("wait 3");
+        HitOnce(boss);
+        Run("wait 1");
+        Assert.True(boss.transform.position.y < 0);   // no second slam while the first one waits for the shield
+        Assert.Equal(0f, boss.floorList[0].spriteRenderer[0].color.a, 2);
+        Run("hold ShieldButton 0.6", "wait 3");
+        Assert.Equal(1f, boss.floorList[0].spriteRenderer[0].color.a, 2);
     }
 
     [Fact]

@@ -91,6 +91,8 @@ public class GameTests : GameTest
         Assert.Equal(0f, Hero.transform.position.x, 3);
         Run("drag SwipeArea 300 0", "wait 0.2");
         Assert.Equal(2.8f, Hero.transform.position.x, 3);
+        Run("drag SwipeArea -300 0", "wait 0.2", "hold SwipeArea 0.2", "wait 0.2");   // a press without a drag moves nothing
+        Assert.Equal(0f, Hero.transform.position.x, 3);
     }
 
     [Fact]
