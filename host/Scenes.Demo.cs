@@ -2,7 +2,7 @@
 // caller and its tracker, the Facebook sample menus (one Button per menu button, named after its label,
 // that presses that label on the menu), and buttons named after StageDataManager's inspector tool
 // methods execute and execute2 (nothing in the game calls them). The project's Assets folder holds
-// StageJson/, where execute writes.
+// Resources/StageJson/, where execute writes and execute2 reads.
 using System.IO;
 using Facebook.Unity.Example;
 using Percent.Event;
@@ -15,7 +15,7 @@ public static partial class Scenes
 {
     static void Demo()
     {
-        Directory.CreateDirectory(Application.dataPath + "/StageJson");
+        Directory.CreateDirectory(Application.dataPath + "/Resources/StageJson");
         Root("EventSystem", false, typeof(EventSystem));
         Transform canvas = Root("Canvas", true, typeof(Canvas)).transform;
         Go("LocaleText", canvas, typeof(Text), typeof(PreciseLocaleText));

@@ -347,11 +347,12 @@ public class AudioManager : MonoBehaviour
         bgmOff = true;
     }
     /// <summary>
-    /// Stops sfxSource and sets sfxOff so later PlaySFX calls return early.
+    /// Stops both effect sources and sets sfxOff so later PlaySFX calls return early.
     /// </summary>
     public void SFXStop()
     {
         sfxSource.Stop();
+        sfxSource2.Stop();
         sfxOff = true;
     }
 

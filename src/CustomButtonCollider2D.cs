@@ -72,8 +72,9 @@ public class CustomButtonCollider2d : MonoBehaviour
 
                 if (hit.collider != null)
                 {
-                    if(hit.collider == collider2D) 
+                    if(hit.collider == collider2D && !isButtonBlock) 
                     {
+                        pointerId = Input.GetTouch(i).fingerId;
                         onDownEvent.Invoke(); 
                         switch (type)
                         {
@@ -90,8 +91,10 @@ public class CustomButtonCollider2d : MonoBehaviour
                 }
             }
 
-            else if (Input.GetTouch(i).phase == TouchPhase.Ended)
+            else if (Input.GetTouch(i).phase == TouchPhase.Ended && Input.GetTouch(i).fingerId == pointerId)
             {
+                pointerId = -99;
+                onUpEvent.Invoke();
                 Reset();
             }
         }

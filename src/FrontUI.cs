@@ -55,6 +55,7 @@ public class FrontUI : MonoBehaviour
 	public void LoadingOn(System.Action action, float delay)
 	{
 		loadingGroup.gameObject.SetActive(true);
+		loadingGroup.DOKill();
 		loadingGroup.alpha = 0f;
 		loadingGroup.DOFade(1f, 0.4f).SetUpdate(true).OnComplete(delegate
 		{

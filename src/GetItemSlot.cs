@@ -35,6 +35,7 @@ public class GetItemSlot : MonoBehaviour
     void OnEnable()
     {
         // The flash starts fully opaque, so the fade always runs from full white.
+        flashImage.gameObject.SetActive(true);
         flashImage.color = Color.white;
         flashImage.DOColor(new Color(1, 1, 1, 0), 0.4f).SetDelay(0.15f).OnComplete(() => { flashImage.gameObject.SetActive(false); });
 

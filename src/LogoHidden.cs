@@ -55,9 +55,10 @@ public class LogoHidden : MonoBehaviour, IPointerDownHandler, IDragHandler,IPoin
         if (pointerId != eventData.pointerId)
             return;
         pointerId = -99;
+        clickTotalTime = 0;
+        if (!isSelect) return;
         
         isSelect = false;
-        clickTotalTime = 0;
         
 
         if (rectTransform.anchoredPosition.y < -200)
@@ -112,6 +113,7 @@ public class LogoHidden : MonoBehaviour, IPointerDownHandler, IDragHandler,IPoin
         PlayerInfo.Instance.AddDiamond(111,true, delay, duration);
         getItemDirection.GetDiamond();
 
+        rectTransform.DOKill();
         rectTransform.anchoredPosition = prevPos;
         hiddenButtonCanvasGroup.gameObject.SetActive(false);
     }

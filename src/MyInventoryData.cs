@@ -63,7 +63,7 @@ public class MyWeaponData
                     rarity = 4;
                     break;
             }
-            var max = (Level+1);
+            var max = Mathf.Min(Level + 1, 30);
             return rarity * max;
         }
     }
@@ -128,12 +128,13 @@ public class MyWeaponData
         get
         {
             BigInteger dmg = new BigInteger(baseData.weaponDefaultDamage);
+            var max = Mathf.Min(Level + 1, 30);
             
             
             switch (baseData.weaponClass)
             {
                 case EObjectClass.C:
-                    for (int i = 1; i < Level+1; i++)
+                    for (int i = 1; i < max; i++)
                     {
                         if (i <= 4)
                             dmg = 2 * dmg;
@@ -142,7 +143,7 @@ public class MyWeaponData
                     }
                     break;
                             case EObjectClass.B:
-                                for (int i = 1; i < Level+1; i++)
+                                for (int i = 1; i < max; i++)
                                 {
                                     if (i <= 4)
                                         dmg = 22 * dmg / 10;
@@ -152,7 +153,7 @@ public class MyWeaponData
                                 }
                                 break;
                             case EObjectClass.A:
-                                for (int i = 1; i < Level+1; i++)
+                                for (int i = 1; i < max; i++)
                                 {
                                     if (i <= 4)
                                         dmg = 26 * dmg / 10;
@@ -162,7 +163,7 @@ public class MyWeaponData
                                 }
                                 break;
                             case EObjectClass.S:
-                                for (int i = 1; i < Level+1; i++)
+                                for (int i = 1; i < max; i++)
                                 {
                                     if (i <= 4)
                                         dmg = 49 * dmg / 10;

@@ -134,6 +134,17 @@ public class PetGacha : MonoBehaviour, IPointerDownHandler
         foreach (var petSpawnDisableObj in petSpawnDisableObjs)
             petSpawnDisableObj.SetActive(false);
 
+        // With every offered pet owned there is nothing to draw, so the chest's 300 diamonds come
+        // back, as the store gives them for a pet chest when every pet is owned.
+        if (dontHaveList.Count == 0)
+        {
+            PlayerInfo.Instance.AddDiamond(300, true, 0f, 0.2f);
+            PlayerInfo.Instance.myData.petGachaPlaying = false;
+            PlayerInfo.Instance.SaveData();
+            StartCoroutine(GetPetCoroutine());
+            return;
+        }
+
         // The integer Random.Range excludes its maximum, so every index of the unowned list is
         // equally likely.
         int random = Random.Range(0, dontHaveList.Count);

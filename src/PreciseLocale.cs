@@ -37,7 +37,7 @@ public class PreciseLocale
 
 				public string GetLanguage ()
 				{
-						return "us";
+						return System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
 				}
 	
 				public string GetLanguageID ()
@@ -72,7 +72,11 @@ public class PreciseLocale
 		private static PlatformBridge platform {
 				get {
 						if (_platform == null)
+#if !(UNITY_EDITOR) && UNITY_ANDROID
 								_platform = new PreciseLocaleAndroid ();
+#else
+								_platform = new EditorBridge ();
+#endif
 						return _platform;
 				}
 		}

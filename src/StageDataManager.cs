@@ -28,7 +28,7 @@ public class StageDataManager : MonoBehaviour {
 
     public void SaveData()
     {
-        string path = string.Format("{0}/StageJson/Stage_{1}.json", Application.dataPath, 1);
+        string path = string.Format("{0}/Resources/StageJson/Stage_{1}.json", Application.dataPath, 1);
         string stageJsonData = JsonUtility.ToJson(stageData);
 
         stageJsonData = myCrypt.Encrypt(stageJsonData);

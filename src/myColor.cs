@@ -3,7 +3,7 @@ using UnityEngine;
 
 public static class myColor
 {
-    private const float multiple = 0.0039f;
+    private const float multiple = 1f / 255f;
 
     public static Color GetColor(int r, int g, int b, int a = 255)
     {
@@ -20,7 +20,7 @@ public static class myColor
 
         Color returnColor = Color.white;
 
-        if (cols > 2)
+        if (cols >= 2)
         {
             float splitSize = 1.0f / (cols-1);
             float mod = t % splitSize;

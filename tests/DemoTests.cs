@@ -19,7 +19,7 @@ public class DemoTests : GameTest
     public void DemoSceneShowsTheLocaleAnAdAndTheGdprWindowAndTriggersTheTracker()
     {
         string log = InDemo("click showGDPRWindow");
-        Assert.Contains("LANGUAGE: us", GameHost.Show());
+        Assert.Contains("LANGUAGE ID: en_US \nLANGUAGE: en \n", GameHost.Show());
         Assert.Contains("CrossPromotion.showAds: cross-promotion ad shown", log);
         Assert.Contains("CrossPromotion.showPrivacyWindow(False)", log);
         Assert.Contains("PercentTracker.trigger: TestEventCaller", log);
@@ -36,10 +36,10 @@ public class DemoTests : GameTest
     }
 
     [Fact]
-    public void StageToolSavesEncryptedAndFindsNoStageResource()
+    public void StageToolFindsNoStageBeforeItSavesOneEncrypted()
     {
-        string log = InDemo("click execute", "click execute2");
-        string saved = File.ReadAllText(Path.Combine(dataDir, "StageJson", "Stage_1.json"));
+        string log = InDemo("click execute2", "click execute");
+        string saved = File.ReadAllText(Path.Combine(dataDir, "Resources", "StageJson", "Stage_1.json"));
         Assert.NotEmpty(Convert.FromBase64String(saved));
         Assert.Contains("Json is Null", log);
         Assert.Null(StageDataManager.Instance.stageData);
@@ -48,16 +48,8 @@ public class DemoTests : GameTest
     [Fact]
     public void StageToolLoadsTheStageItSaved()
     {
-        InDemo("click execute");
-        string resource = Path.Combine(AppContext.BaseDirectory, "Resources", "StageJson", "Stage_1.json");
-        Directory.CreateDirectory(Path.GetDirectoryName(resource));
-        File.Copy(Path.Combine(dataDir, "StageJson", "Stage_1.json"), resource, true);
-        try
-        {
-            string log = Run("click execute2");
-            Assert.DoesNotContain("Json is Null", log);
-            Assert.DoesNotContain("Exception", log);
-        }
-        finally { File.Delete(resource); }
+        string log = InDemo("click execute", "click execute2");
+        Assert.DoesNotContain("Json is Null", log);
+        Assert.DoesNotContain("Exception", log);
     }
 }

@@ -155,6 +155,8 @@ public class MainMenuTests : GameTest
     public void TheHiddenLogoBonusGivesItsDiamondsOnceAndNeverAgain()
     {
         Boot();
+        Run("click Logo", "wait 1.5", "click Logo", "wait 1.5");   // taps shorter than the hold leave the logo in place
+        Assert.DoesNotContain("HiddenButton", GameHost.Show());
         Run("holddrag Logo 0.6 0 50", "wait 1.5");
         Assert.DoesNotContain("HiddenButton", GameHost.Show());
         Run("holddrag Logo 0.6 0 200", "wait 1.5");

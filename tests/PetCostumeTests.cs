@@ -64,6 +64,15 @@ public class PetCostumeTests : GameTest
         Assert.Equal(300, (int)Data.crystal);
         BreakEgg();
         Assert.Equal(1, Enumerable.Range(1, 10).Count(i => PlayerInfo.Instance.IsHavePet((EPet)i)));
+
+        // Every pet owned by the next visit: the chest gives its 300 diamonds back and closes.
+        Run("click GachaCloseButton", "click GetPetButton", "click PetGacha");
+        for (int i = 1; i <= 10; i++) PlayerInfo.Instance.GetPet((EPet)i);
+        Boot("click PetButton", "wait 1");
+        BreakEgg();
+        Assert.Equal(300, (int)Data.crystal);
+        Assert.True(Active("GachaCloseButton"));
+        Assert.False(Data.petGachaPlaying);
     }
 
     [Fact]

@@ -1,8 +1,8 @@
 /*
  * Two TextMesh Pro input validators that accept only the digits 0 to 9. Each Validate gets the
  * current text, the caret position and the typed character. It returns the character to accept it
- * or character 0 to reject it, and it may rewrite both text and pos. The digit validator only
- * moves the caret. The phone validator appends the digit and inserts a bracket, a space and a
+ * or character 0 to reject it, and it may rewrite both text and pos. The digit validator inserts
+ * the digit at the caret. The phone validator appends the digit and inserts a bracket, a space and a
  * dash, so the text grows into the pattern given in its comment.
  */
 using UnityEngine;
@@ -24,7 +24,8 @@ namespace TMPro
             // Check for valid characters and if found, insert them.
             if (ch >= '0' && ch <= '9')
             {
-                // Moves the caret one place for the accepted digit.
+                // Inserts the accepted digit at the caret and moves the caret past it.
+                text = text.Insert(pos, ch.ToString());
                 pos += 1;
                 return ch;
             }

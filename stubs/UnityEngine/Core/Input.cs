@@ -11,6 +11,7 @@ namespace UnityEngine
     {
         public Vector2 position { get; internal set; }
         public TouchPhase phase { get; internal set; }
+        public int fingerId { get; internal set; }
     }
 
     public enum KeyCode

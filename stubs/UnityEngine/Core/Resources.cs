@@ -1,4 +1,5 @@
-// Stands in for UnityEngine.Resources: TextAssets from the files under <app>/Resources/ (path without extension),
+// Stands in for UnityEngine.Resources: TextAssets from the files under <app>/Resources/ or, as from the project's
+// Assets folder, Application.dataPath/Resources/ (path without extension),
 // objects a scene builder registered with Engine.RegisterResource, otherwise a blank placeholder of the asked
 // type (art and sound are not rebuilt); GameObjects and components only when registered.
 using System;
@@ -22,9 +23,10 @@ namespace UnityEngine
             string last = path.Substring(path.LastIndexOf('/') + 1);
             if (typeof(T) == typeof(TextAsset))
             {
+                foreach (string root in new[] { AppContext.BaseDirectory, Application.dataPath })
                 foreach (string ext in new[] { ".json", ".txt", ".bytes" })
                 {
-                    string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
+                    string file = Path.Combine(root, "Resources", path + ext);
                     if (File.Exists(file)) return new TextAsset(File.ReadAllText(file)) { name = last } as T;
                 }
                 return null;
