@@ -138,9 +138,9 @@ public class PetGacha : MonoBehaviour, IPointerDownHandler
         // back, as the store gives them for a pet chest when every pet is owned.
         if (dontHaveList.Count == 0)
         {
-            PlayerInfo.Instance.AddDiamond(300, true, 0f, 0.2f);
+            // The flag is cleared first, so AddDiamond's save includes it.
             PlayerInfo.Instance.myData.petGachaPlaying = false;
-            PlayerInfo.Instance.SaveData();
+            PlayerInfo.Instance.AddDiamond(300, true, 0f, 0.2f);
             StartCoroutine(GetPetCoroutine());
             return;
         }
