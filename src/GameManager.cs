@@ -114,11 +114,11 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	public void ShakeRotateCamera(float shakePower = 2.5f, float duration = 0.4f)
 	{
-		if ((bool)cameraTrans)
+		if (cameraTrans)
 		{
 			cameraTrans.DOKill();
 			cameraTrans.rotation = Quaternion.identity;
-			cameraTrans.DOShakeRotation(duration, shakePower, 100, 90f).SetUpdate(isIndependentUpdate: true).OnComplete(delegate
+			cameraTrans.DOShakeRotation(duration, shakePower, 100, 90f).SetUpdate(true).OnComplete(delegate
 			{
 				cameraTrans.rotation = Quaternion.identity;
 			});
@@ -131,12 +131,12 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	public void ShakePositionCamera(float shakePower = 0.5f, float duration = 0.3f)
 	{
-		if ((bool)cameraModelTrans)
+		if (cameraModelTrans)
 		{
 			cameraModelTrans.DOKill();
 			cameraModelTrans.localPosition = Vector3.zero;
 			cameraModelTrans.localRotation = Quaternion.identity;
-			cameraModelTrans.DOShakePosition(duration, shakePower, 100, 360f).SetUpdate(isIndependentUpdate: true).OnComplete(delegate
+			cameraModelTrans.DOShakePosition(duration, shakePower, 100, 360f).SetUpdate(true).OnComplete(delegate
 			{
 				cameraModelTrans.localPosition = Vector3.zero;
 			});
@@ -145,7 +145,7 @@ public class GameManager : MonoBehaviour
 
 	public void BrokenEffect(ParticleSystem particle, Vector3 pos, int emitCount = 14)
 	{
-		if (!(particle == null))
+		if (particle != null)
 		{
 			particle.transform.position = pos;
 			particle.Emit(emitCount);
@@ -154,7 +154,7 @@ public class GameManager : MonoBehaviour
 
 	public void CoinEffect(Vector3 pos)
 	{
-		if (!(coinEffect == null))
+		if (coinEffect != null)
 		{
 			coinEffect.transform.position = pos;
 			coinEffect.Emit(7);
@@ -163,7 +163,7 @@ public class GameManager : MonoBehaviour
 
 	public void DiamondEffect(Vector3 pos)
 	{
-		if (!(diamondEffect == null))
+		if (diamondEffect != null)
 		{
 			diamondEffect.transform.position = pos;
 			diamondEffect.Emit(14);
@@ -172,8 +172,8 @@ public class GameManager : MonoBehaviour
 
 	public void DustGroundParticle(Vector3 pos)
 	{
-		UnityEngine.Object.Instantiate(floorDustLeftParticleObjSrc, pos, Quaternion.identity);
-		UnityEngine.Object.Instantiate(floorDustRightParticleObjSrc, pos, Quaternion.identity);
+		Instantiate(floorDustLeftParticleObjSrc, pos, Quaternion.identity);
+		Instantiate(floorDustRightParticleObjSrc, pos, Quaternion.identity);
 	}
 
 	public void GameStart()
@@ -210,7 +210,7 @@ public class GameManager : MonoBehaviour
 			float ratio = totalTime / duration;
 			SCORE = (int)Mathf.Lerp(start, end, ratio);
 			UIGameManager.Instance.SetScore(SCORE);
-			if (!(ratio < 1f))
+			if (ratio >= 1f)
 			{
 				break;
 			}
@@ -242,15 +242,15 @@ public class GameManager : MonoBehaviour
 	{
 		Vector3 position = PlayerController.Instance.transform.position;
 		position.y = pos.y;
-		if ((bool)shieldBounceEffectSrc)
+		if (shieldBounceEffectSrc)
 		{
-			UnityEngine.Object.Instantiate(shieldBounceEffectSrc, position, Quaternion.identity);
+			Instantiate(shieldBounceEffectSrc, position, Quaternion.identity);
 		}
 	}
 
 	public void WarningGenerate(Vector3 pos)
 	{
-		UnityEngine.Object.Instantiate(warningObj, pos, Quaternion.identity);
+		Instantiate(warningObj, pos, Quaternion.identity);
 	}
 
 	/// <summary>
@@ -259,30 +259,30 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	public void HitParticle(Vector3 pos, Quaternion rot)
 	{
-		GameObject original = hitSrc;
+		GameObject hitObjSrc = hitSrc;
 		if (PlayerController.Instance.petAttackPowerPercent != 0.0)
 		{
 			AudioManager.Instance.PlaySFX("fire");
-			original = fireHitSrc;
+			hitObjSrc = fireHitSrc;
 		}
-		if ((bool)original)
+		if (hitObjSrc)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(original, pos, rot);
-			if ((bool)gameObject)
+			GameObject hitObj = Instantiate(hitObjSrc, pos, rot);
+			if (hitObj)
 			{
-				gameObject.transform.localScale = Vector3.one;
+				hitObj.transform.localScale = Vector3.one;
 			}
 		}
 	}
 
 	public void HitCriticalParticle(Vector3 pos, Quaternion rot)
 	{
-		if ((bool)criticalHitSrc)
+		if (criticalHitSrc)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(criticalHitSrc, pos, rot);
-			if ((bool)gameObject)
+			GameObject hitObj = Instantiate(criticalHitSrc, pos, rot);
+			if (hitObj)
 			{
-				gameObject.transform.localScale = Vector3.one * 2f;
+				hitObj.transform.localScale = Vector3.one * 2f;
 			}
 		}
 	}
@@ -305,16 +305,16 @@ public class GameManager : MonoBehaviour
 	{
 		Vector3 position = Camera.main.transform.position;
 		position.z = 0f;
-		UnityEngine.Object.Instantiate(skillActiveRedDustSrc, position, Quaternion.identity);
-		UnityEngine.Object.Instantiate(skillActiveRedSrc, PlayerController.Instance.transform.position + Vector3.up * 0.7f, Quaternion.identity);
+		Instantiate(skillActiveRedDustSrc, position, Quaternion.identity);
+		Instantiate(skillActiveRedSrc, PlayerController.Instance.transform.position + Vector3.up * 0.7f, Quaternion.identity);
 	}
 
 	public void BlueActiveEffect()
 	{
 		Vector3 position = Camera.main.transform.position;
 		position.z = 0f;
-		UnityEngine.Object.Instantiate(skillActiveDustSrc, position, Quaternion.identity);
-		UnityEngine.Object.Instantiate(skillActiveSrc, PlayerController.Instance.transform.position + Vector3.up * 0.7f, Quaternion.identity);
+		Instantiate(skillActiveDustSrc, position, Quaternion.identity);
+		Instantiate(skillActiveSrc, PlayerController.Instance.transform.position + Vector3.up * 0.7f, Quaternion.identity);
 	}
 
 	/// <summary>
@@ -324,22 +324,22 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	private IEnumerator SkillActionBGCoroutine(bool isSameTime)
 	{
-		if ((bool)whiteBGObj)
+		if (whiteBGObj)
 		{
-			whiteBGObj.SetActive(value: true);
+			whiteBGObj.SetActive(true);
 		}
 		yield return new WaitForSecondsRealtime(0.1f);
-		if ((bool)whiteBGObj)
+		if (whiteBGObj)
 		{
-			whiteBGObj.SetActive(value: false);
+			whiteBGObj.SetActive(false);
 		}
-		if ((bool)blackBGObj)
+		if (blackBGObj)
 		{
 			blackBGObj.GetComponent<SpriteRenderer>().color = Color.black;
 		}
-		if ((bool)blackBGObj)
+		if (blackBGObj)
 		{
-			blackBGObj.SetActive(value: true);
+			blackBGObj.SetActive(true);
 		}
 		if (isSameTime && skillBgOffAction != null)
 		{
@@ -357,11 +357,11 @@ public class GameManager : MonoBehaviour
 	public void SkillActionOver()
 	{
 		UIGameManager.Instance.TouchBlockOff();
-		if ((bool)blackBGObj)
+		if (blackBGObj)
 		{
 			blackBGObj.GetComponent<SpriteRenderer>().color = new Color(0f, 0f, 0f, 0.8f);
 		}
-		if ((bool)blackBGObj)
+		if (blackBGObj)
 		{
 			blackBGObj.GetComponent<SpriteRenderer>().DOColor(new Color(0f, 0f, 0f, 0.8f), 0.2f);
 		}
@@ -382,11 +382,11 @@ public class GameManager : MonoBehaviour
 
 	public void BlackBGOff()
 	{
-		if ((bool)blackBGObj)
+		if (blackBGObj)
 		{
 			blackBGObj.GetComponent<SpriteRenderer>().DOColor(new Color(0f, 0f, 0f, 0f), 0.2f).OnComplete(delegate
 			{
-				blackBGObj.SetActive(value: false);
+				blackBGObj.SetActive(false);
 			});
 		}
 	}
