@@ -73,7 +73,7 @@ public class Character : MonoBehaviour
     /// <summary>
     /// Suppresses the landing sound the first time FixedUpdate finds the body below floor height.
     /// </summary>
-    bool randingFirstTimeDontSound = true;
+    bool landingFirstTimeDontSound = true;
 
     public void Jump()
     {
@@ -130,8 +130,7 @@ public class Character : MonoBehaviour
             // 일반 jump
             AudioManager.Instance.PlaySFX("player_jump");
 
-            Vector3 pos = transform.position;
-            Instantiate(jumpParticleSrc, pos, Quaternion.identity);
+            Instantiate(jumpParticleSrc, transform.position, Quaternion.identity);
 
             
             anim.ResetTrigger("Jump");
@@ -152,7 +151,7 @@ public class Character : MonoBehaviour
             // Each real jump adds one to the gauge, and the slider shows gauge/max, so 3 of 10
             // fills 0.3; reaching max exactly turns the slide on.
             ++PlayerController.Instance.jumpGauge;
-            UIGameManager.Instance.jumpSlideCustomButton.SlideFillAmount((float)PlayerController.Instance.jumpGauge / (float)PlayerController.Instance.jumpMaxGauge);
+            UIGameManager.Instance.jumpSlideCustomButton.SlideFillAmount((float)PlayerController.Instance.jumpGauge / PlayerController.Instance.jumpMaxGauge);
             if (PlayerController.Instance.jumpGauge == PlayerController.Instance.jumpMaxGauge)
             {
                 UIGameManager.Instance.jumpSlideCustomButton.SlideOn();
@@ -196,12 +195,12 @@ public class Character : MonoBehaviour
         // impulse starts from rest; it also clears the jump and bounce flags.
         if (transform.position.y < floorHeight)
         {
-            if (!randingFirstTimeDontSound)
+            if (!landingFirstTimeDontSound)
             {
                 AudioManager.Instance.PlaySFX("player_land");
             } else
             {
-                randingFirstTimeDontSound = false;
+                landingFirstTimeDontSound = false;
             }
             rigidbody2D.gravityScale = 1f;
             rigidbody2D.velocity = Vector2.zero;
