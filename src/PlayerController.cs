@@ -172,7 +172,7 @@ public class PlayerController : MonoBehaviour
 
     public void AttackFloorRayCast(double damageRatio = 1, float rangeRatio = 1)
     {
-        RaycastHit2D[] hits = Physics2D.RaycastAll((Vector2)(this.transform.position + new Vector3(0, -0.5f, 0)), Vector2.up, attackRange * rangeRatio, floorLayerMask);
+        RaycastHit2D[] hits = Physics2D.RaycastAll((Vector2)(transform.position + new Vector3(0, -0.5f, 0)), Vector2.up, attackRange * rangeRatio, floorLayerMask);
 
         if (hits.Length > 0 && myWeapon != null && myWeapon.isCriticalMode == true)
         {
@@ -435,7 +435,7 @@ public class PlayerController : MonoBehaviour
 
         while (true)
         {
-            ray = new Ray2D((Vector2)(this.transform.position + new Vector3(0, -0.5f, 0)), Vector2.up);
+            ray = new Ray2D((Vector2)(transform.position + new Vector3(0, -0.5f, 0)), Vector2.up);
             Debug.DrawRay(ray.origin, ray.direction * dist, Color.red, Time.fixedDeltaTime);
             info = Physics2D.Raycast(ray.origin, ray.direction, dist, floorLayerMask);
             if (info.collider != null)
@@ -461,12 +461,12 @@ public class PlayerController : MonoBehaviour
             }
         }
 
-        this.character.DownBounce();
-        this.ShieldOff();
+        character.DownBounce();
+        ShieldOff();
 
         AudioManager.Instance.PlaySFX("player_shield");
 
-        if (!this.character.isJump)
+        if (!character.isJump)
         {
             GameManager.Instance.ResetCombo();
         }
@@ -491,7 +491,7 @@ public class PlayerController : MonoBehaviour
 
         jumpGauge = 0;
 
-        UIGameManager.Instance.jumpSlideCustomButton.SlideFillAmount((float)PlayerController.Instance.jumpGauge / (float)PlayerController.Instance.jumpMaxGauge);
+        UIGameManager.Instance.jumpSlideCustomButton.SlideFillAmount((float)PlayerController.Instance.jumpGauge / PlayerController.Instance.jumpMaxGauge);
         UIGameManager.Instance.jumpSlideCustomButton.SlideOff();
         CameraFollow.Instance.CameraIdentity();
         AudioManager.Instance.PlaySFX("player_skill_left");
@@ -503,8 +503,8 @@ public class PlayerController : MonoBehaviour
     {
         yield return new WaitForSeconds(0.05f);
 
-        GameObject obj = Instantiate(skillEffectSrc, PlayerController.Instance.transform.position + new Vector3(0, 1.8f, 0), Quaternion.identity);
-        SkillSlash skill = obj.GetComponent<SkillSlash>();
+        GameObject skillEffectObj = Instantiate(skillEffectSrc, PlayerController.Instance.transform.position + new Vector3(0, 1.8f, 0), Quaternion.identity);
+        SkillSlash skill = skillEffectObj.GetComponent<SkillSlash>();
         skill.SetHp(MyDamage * 8);
 
         foreach (var item in PlayerController.Instance.spriteRenderers)
@@ -564,7 +564,7 @@ public class PlayerController : MonoBehaviour
     
     public void MoveLeft()
     {
-        if ((int)myPosAnchor == 0)
+        if (myPosAnchor == EFloorAnchor.Left)
         {
             return;
         }
