@@ -357,30 +357,30 @@ public class UIGameManager : MonoBehaviour
         stageNameTrans.gameObject.SetActive(true);
         stageNameCanvasGroup.alpha = 1;
         waveTextText.text = string.Format("第 {0} 波", (BuildingManager.Instance.BUILDINGLEVEL / 10) * 10 + 1);
-        string text = string.Empty;
+        string stageName = string.Empty;
         switch (BuildingManager.Instance.BUILDINGLEVEL / 10)
         {
             case 0:
-                text = "绿色森林";
+                stageName = "绿色森林";
                 break;
             case 1:
-                text = "浅绿海洋";
+                stageName = "浅绿海洋";
                 break;
             case 2:
-                text = "蓝色天空";
+                stageName = "蓝色天空";
                 break;
             case 3:
-                text = "黄色沙漠";
+                stageName = "黄色沙漠";
                 break;
             case 4:
-                text = "棕色工厂";
+                stageName = "棕色工厂";
                 break;
             case 5:
-                text = "烈火地狱";
+                stageName = "烈火地狱";
                 break;
         }
 
-        stageNameText.text = text;
+        stageNameText.text = stageName;
         stageNameTrans.anchoredPosition3D = new Vector3(0, 300, 0);
         gameStartTextTrans.anchoredPosition3D = new Vector3(0, 300, 0);
         stageNameTrans.DOAnchorPosY(-750, 0.9f).SetEase(Ease.OutQuad).OnComplete(() =>
@@ -555,10 +555,10 @@ public class UIGameManager : MonoBehaviour
             StopCoroutine(progress);
         }
 
-        progress = StartCoroutine(GameProgressCorutine(ratio));
+        progress = StartCoroutine(GameProgressCoroutine(ratio));
     }
 
-    private IEnumerator GameProgressCorutine(float target)
+    private IEnumerator GameProgressCoroutine(float target)
     {
         float totalTime = 0;
         float duration = 0.15f;
@@ -651,13 +651,13 @@ public class UIGameManager : MonoBehaviour
         }
     }
 
-    public void GetDiamond(int coin)
+    public void GetDiamond(int diamond)
     {
         if (getCoinMsgObjSrc)
         {
             GameObject generatedMsgObj = Instantiate(getCoinMsgObjSrc, diamondUITrans);
             var coinText = generatedMsgObj.GetComponent<CoinText>();
-            coinText.SetCoin(coin);
+            coinText.SetCoin(diamond);
         }
     }
 
@@ -909,12 +909,12 @@ public class UIGameManager : MonoBehaviour
         });
     }
 
-    public void FlashScreen(float duratnion, float delay = 0)
+    public void FlashScreen(float duration, float delay = 0)
     {
         whiteScreenImage.gameObject.SetActive(true);
         whiteScreenImage.DOKill();
         whiteScreenImage.color = Color.white;
-        whiteScreenImage.DOColor(new Color(1, 1, 1, 0), duratnion).SetUpdate(true).SetDelay(delay).OnComplete(() =>
+        whiteScreenImage.DOColor(new Color(1, 1, 1, 0), duration).SetUpdate(true).SetDelay(delay).OnComplete(() =>
         {
             whiteScreenImage.gameObject.SetActive(false);
         });
@@ -957,7 +957,7 @@ public class UIGameManager : MonoBehaviour
     {
     }
 
-    private IEnumerator CanMoveMessageCorutine()
+    private IEnumerator CanMoveMessageCoroutine()
     {
         yield return new WaitForSecondsRealtime(0.8f);
     }
@@ -987,11 +987,11 @@ public class UIGameManager : MonoBehaviour
             prevCombo = combo;
 
             float ratio = Mathf.InverseLerp(0, 50f, combo);
-            Color rightColor = myColor.LerpArray(ratio, gradientLeftColor);
-            Color leftColor = myColor.LerpArray(ratio, gradientRightColor);
+            Color bottomLeftColor = myColor.LerpArray(ratio, gradientLeftColor);
+            Color bottomRightColor = myColor.LerpArray(ratio, gradientRightColor);
             Color myOutlineColor = myColor.LerpArray(ratio, outlineColor);
-            comboTextPro.colorGradientPreset.bottomLeft = rightColor;
-            comboTextPro.colorGradientPreset.bottomRight = leftColor;
+            comboTextPro.colorGradientPreset.bottomLeft = bottomLeftColor;
+            comboTextPro.colorGradientPreset.bottomRight = bottomRightColor;
             comboTextPro.fontMaterial.SetColor("_OutlineColor", myOutlineColor);
         }
     }
@@ -1269,15 +1269,15 @@ public class UIGameManager : MonoBehaviour
     {
         if (heartSrc)
         {
-            Vector3 uiWorldPos = uiCamera.WorldToViewportPoint(pos);
+            Vector3 viewPos = uiCamera.WorldToViewportPoint(pos);
             RectTransform parentTrans = (RectTransform) myCanvas.transform;
-            Vector2 newTrans = new Vector2(parentTrans.sizeDelta.x * uiWorldPos.x,
-                parentTrans.sizeDelta.y * uiWorldPos.y);
+            Vector2 anchoredPos = new Vector2(parentTrans.sizeDelta.x * viewPos.x,
+                parentTrans.sizeDelta.y * viewPos.y);
 
             GameObject generatedObj = Instantiate(heartSrc, heartPivotTrans);
             HeartMove heartMove = generatedObj.GetComponent<HeartMove>();
-            RectTransform heartSrcTrans = (RectTransform) heartMove.transform;
-            heartSrcTrans.anchoredPosition = newTrans;
+            RectTransform heartTrans = (RectTransform) heartMove.transform;
+            heartTrans.anchoredPosition = anchoredPos;
             heartMove.SetTarget(heartTargetTrans, 0.7f);
         }
     }
