@@ -24,7 +24,7 @@ public class BuildingBossSphinx : Building
     float decreaseTargetRatio = 0.2f;
 
     bool isSkilling;
-    bool isInvinsible;
+    bool isInvincible;
     bool isDropDown;
     bool isDownSkill;
 
@@ -102,26 +102,26 @@ public class BuildingBossSphinx : Building
             float ratio = ((floorList[0].nowHp * 100) / floorList[0].maxHp).IntValue() / 100f;
             if (ratio <= targetRatio)
             {
-                PartternStart();
+                PatternStart();
             }
         }
     }
 
-    void PartternStart()
+    void PatternStart()
     {
-        // isInvinsible is never cleared, so the renderer phase runs only once and later thresholds
+        // isInvincible is never cleared, so the renderer phase runs only once and later thresholds
         // always choose the slam.
-        if (!isInvinsible)
+        if (!isInvincible)
         {
-            StartCoroutine(PatternInvinsibleCoroutine());
+            StartCoroutine(PatternInvincibleCoroutine());
         }
         else
         {
-            StartCoroutine(PartternCoroutine());
+            StartCoroutine(PatternCoroutine());
         }
     }
 
-    IEnumerator PartternCoroutine()
+    IEnumerator PatternCoroutine()
     {
         isDownSkill = true;
         isSkilling = true;
@@ -145,11 +145,11 @@ public class BuildingBossSphinx : Building
         rigidbody2D.velocity = Vector3.up * -50;
     }
 
-    IEnumerator PatternInvinsibleCoroutine()
+    IEnumerator PatternInvincibleCoroutine()
     {
-        isInvinsible = true;
+        isInvincible = true;
         isSkilling = true;
-        isInvinsible = true;
+        isInvincible = true;
         Debug.Log("스킬 시작함");
         transform.DOMoveY(targetY, 0.6f);
         rigidbody2D.velocity = Vector2.zero;

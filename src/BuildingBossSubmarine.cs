@@ -54,17 +54,17 @@ public class BuildingBossSubmarine : Building
                 float ratio = ((floorList[0].nowHp * 100) / floorList[0].maxHp).IntValue() / 100f;
                 if (ratio <= targetRatio)
                 {
-                    PartternStart();
+                    PatternStart();
                 }
             }
     }
 
-    void PartternStart()
+    void PatternStart()
     {
         isSkilling = true;
-        StartCoroutine(PartternCoroutine());
+        StartCoroutine(PatternCoroutine());
     }
-    IEnumerator PartternCoroutine()
+    IEnumerator PatternCoroutine()
     {
         // Gravity is saved and zeroed for the pattern and restored at its end.
         prevGravityScale = rigidbody2D.gravityScale;

@@ -95,19 +95,19 @@ public class BuildingBossTrain : Building
                 float ratio = ((floorList[0].nowHp * 100) / floorList[0].maxHp).IntValue() / 100f;
                 if (ratio <= targetRatio)
                 {
-                    PartternStart();
+                    PatternStart();
                 }
             }
     }
 
-    void PartternStart()
+    void PatternStart()
     {
         // StartCoroutine runs the coroutine up to its first yield at once, so isSkilling is set
         // before AfterHit can be called again.
-        StartCoroutine(PartternCoroutine());
+        StartCoroutine(PatternCoroutine());
     }
 
-    IEnumerator PartternCoroutine()
+    IEnumerator PatternCoroutine()
     {
         isDownSkill = true;
         isSkilling = true;

@@ -33,12 +33,12 @@ public class BuildingRoseBoss : Building
         UIGameManager.Instance.GetDiamond(diamond);
         UIGameManager.Instance.getItemDirectionManager.GetDiamond();
     }
-    void PartternStart()
+    void PatternStart()
     {
         isSkilling = true;
-        StartCoroutine(PartternCoroutine());
+        StartCoroutine(PatternCoroutine());
     }
-    IEnumerator PartternCoroutine()
+    IEnumerator PatternCoroutine()
     {
 
         prevGravityScale = rigidbody2D.gravityScale;
@@ -115,7 +115,7 @@ public class BuildingRoseBoss : Building
             float hpRatio = (floorList[0].nowHp * 100 / floorList[0].maxHp).IntValue() / 100f;
 
             if (hpRatio <= targetRatio) {
-                PartternStart();
+                PatternStart();
             }
            
         }
