@@ -32,7 +32,7 @@ public class BuildingManager : MonoBehaviour
     /// <summary>
     /// Fraction of the fixed 60-level run, e.g. level 21 gives 0.35.
     /// </summary>
-    public float BuildingRatio { get { return ((float)BUILDINGLEVEL / (float)BuildingMaxLevel); } }
+    public float BuildingRatio { get { return ((float)BUILDINGLEVEL / BuildingMaxLevel); } }
     public BigInteger BUILDINGHP
     {
         get
@@ -87,7 +87,7 @@ public class BuildingManager : MonoBehaviour
         {
             SetBuildingLevel((PlayerInfo.Instance.selectStageNum * 10) + 1);
 
-            if ((int)PlayerInfo.Instance.myData.myBestWave < BUILDINGLEVEL)
+            if (PlayerInfo.Instance.myData.myBestWave < BUILDINGLEVEL)
             {
                 PlayerInfo.Instance.myData.myBestWave = BUILDINGLEVEL;
                 PlayerInfo.Instance.SaveData();
@@ -122,7 +122,7 @@ public class BuildingManager : MonoBehaviour
         backGroundObjs[++selectBackGroundNum].SetActive(true);
         if (selectBackGroundNum == backGroundObjs.Length - 1)
         {
-            if ((bool)PlayerInfo.Instance.myData.isMusicOn)
+            if (PlayerInfo.Instance.myData.isMusicOn)
                 BGMManager.Instance.CrossFadeBGM("Hollywood_Traffic_Jam", 0.2f);
         }
         Debug.Log(selectBackGroundNum + "번째 맵 오픈");
@@ -135,7 +135,7 @@ public class BuildingManager : MonoBehaviour
         // The maximum is reset to 60 each time, so BuildingRatio and the progress bar share it.
         BuildingMaxLevel = 60;
         UIGameManager.Instance.SetWaveNum(BUILDINGLEVEL);
-        UIGameManager.Instance.SetGameProgress((float)BUILDINGLEVEL / (float)BuildingMaxLevel);
+        UIGameManager.Instance.SetGameProgress((float)BUILDINGLEVEL / BuildingMaxLevel);
         UIGameManager.Instance.KillIconRefresh();
     }
 
@@ -143,13 +143,13 @@ public class BuildingManager : MonoBehaviour
     {
         // The best wave is saved at once whenever the new level beats it.
         BUILDINGLEVEL++;
-        if ((int)PlayerInfo.Instance.myData.myBestWave < BUILDINGLEVEL)
+        if (PlayerInfo.Instance.myData.myBestWave < BUILDINGLEVEL)
         {
             PlayerInfo.Instance.myData.myBestWave = BUILDINGLEVEL;
             PlayerInfo.Instance.SaveData();
         }
         UIGameManager.Instance.SetWaveNum(BUILDINGLEVEL);
-        UIGameManager.Instance.SetGameProgress((float)BUILDINGLEVEL / (float)BuildingMaxLevel);
+        UIGameManager.Instance.SetGameProgress((float)BUILDINGLEVEL / BuildingMaxLevel);
         UIGameManager.Instance.KillIconRefresh();
     }
 
@@ -294,9 +294,9 @@ public class BuildingManager : MonoBehaviour
 
         // A level ending in 0 is a boss level, so reaching here on it means the boss was cleared,
         // e.g. level 20 clears stage 2.
-        int isPrevBoss = BUILDINGLEVEL % 10;
+        int prevLevelInStage = BUILDINGLEVEL % 10;
         int prevStageNum = BUILDINGLEVEL / 10;
-        if (isPrevBoss == 0)
+        if (prevLevelInStage == 0)
         {
             // On the last background, clearing the boss ends the game once the player lands, with
             // no level-up or spawn.
@@ -444,14 +444,14 @@ public class BuildingManager : MonoBehaviour
         else if (spawnCheckLevel == 0)
         {
             // 보스 코루틴 실행
-            StartCoroutine(SpawnBossCorutine());
+            StartCoroutine(SpawnBossCoroutine());
         }
 
         yield break;
 
     }
 
-    IEnumerator SpawnBossCorutine()
+    IEnumerator SpawnBossCoroutine()
     {
         Debug.Log("Waiting~");
         // Waits for the player to come down to y -2.9 before the boss message, then 0.8 s of real
@@ -511,16 +511,16 @@ public class BuildingManager : MonoBehaviour
         Building nearestBuilding = null;
         for (int i = 0; i < spawnBuildingList.Count; i++)
         {
-            Vector3 temp = spawnBuildingList[i].transform.position - PlayerController.Instance.transform.position;
+            Vector3 offset = spawnBuildingList[i].transform.position - PlayerController.Instance.transform.position;
             // Only buildings at or above the player's height compete, compared by squared
             // distance, which keeps the order of true distance without a square root.
-            if (temp.y >= 0)
+            if (offset.y >= 0)
             {
-                float tempScalendDistance = temp.sqrMagnitude;
-                if (tempScalendDistance < nearest)
+                float sqrDistance = offset.sqrMagnitude;
+                if (sqrDistance < nearest)
                 {
                     nearestBuilding = spawnBuildingList[i];
-                    nearest = tempScalendDistance;
+                    nearest = sqrDistance;
                 }
             }
         }
