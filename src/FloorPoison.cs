@@ -41,7 +41,7 @@ public class FloorPoison : Floor
 		}
 		// Destroy is deferred to the end of the frame, so Effect still reads this block's position
 		// after the call.
-		Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 		Effect();
 		UIGameManager.Instance.HitCharacter();
 		UIGameManager.Instance.HitBloodScreen();
@@ -53,7 +53,7 @@ public class FloorPoison : Floor
 		// Launches upward at 4 units per second while sliding to x = 2.25 or -2.25;
 		// Random.Range(0, 2) returns 0 or 1, so each side is equally likely.
 		rigidbody2D.velocity = Vector3.up * 4f;
-		transform.DOMoveX((Random.Range(0, 2) != 0) ? 2.25f : (-2.25f), 0.7f);
+		transform.DOMoveX((Random.Range(0, 2) != 0) ? 2.25f : -2.25f, 0.7f);
 		isDontExplosion = true;
 		collider2D.enabled = false;
 		GameManager.Instance.ShieldEffect(transform.position - new Vector3(0f, spriteRenderer[0].bounds.size.y / 2f));
@@ -69,7 +69,7 @@ public class FloorPoison : Floor
 		// Breaks without harming the player once the block's bottom edge drops below y = -2.9.
 		if (transform.position.y - spriteRenderer[0].bounds.size.y / 2f < -2.9f)
 		{
-			Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 			enabled = false;
 			Effect();
 			GameManager.Instance.ShakeRotateCamera();
@@ -78,7 +78,7 @@ public class FloorPoison : Floor
 
 	private void Effect()
 	{
-		if ((bool)effect)
+		if (effect)
 		{
 			effect.BrokenEffect();
 			effect.BrokenSound();
