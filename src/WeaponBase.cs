@@ -27,7 +27,7 @@ public class WeaponBase : MonoBehaviour
     public void SetWeaponBaseData(MyWeaponData data)
     {
         weaponData = data;
-        this.spriteRenderer.sprite = weaponData.baseData.weaponSprite;
+        spriteRenderer.sprite = weaponData.baseData.weaponSprite;
         MyDamage = weaponData.Damage;
 
         MyDamage += MyDamage * InventoryManager.Instance.GetBonusPercent() / 100;
@@ -400,9 +400,9 @@ public class WeaponBase : MonoBehaviour
             {
                 if (item != floor)
                 {
-                    foreach (SpriteRenderer barrie in item.spriteRenderer)
+                    foreach (SpriteRenderer floorRenderer in item.spriteRenderer)
                     {
-                        barrie.color = Color.white;
+                        floorRenderer.color = Color.white;
                     }
                 }
             }
