@@ -28,12 +28,12 @@ public class Clock : MonoBehaviour
         // 6 degrees per minute or second and 30 per hour, with negative z turning clockwise; at
         // 15:20:45 the minute hand is at -120, the second hand at -270, and the hour hand at -450,
         // the same angle as 3 o'clock.
-        float m = 6;
-        float h = 30;
+        float degPerTick = 6;
+        float degPerHour = 30;
 
-        float minuteDeg = m * minutes;
-        float secondsDeg = m * seconds;
-        float hourDeg = h * hour;
+        float minuteDeg = degPerTick * minutes;
+        float secondsDeg = degPerTick * seconds;
+        float hourDeg = degPerHour * hour;
 
         minuteTrans.localRotation = Quaternion.Euler(0, 0, -minuteDeg);
         secondsTrans.localRotation = Quaternion.Euler(0, 0, -secondsDeg);
@@ -48,20 +48,20 @@ public class Clock : MonoBehaviour
 
         if (prevSec != seconds)
         {
-            float m = 6;
-            float secondsDeg = m * seconds;
+            float degPerTick = 6;
+            float secondsDeg = degPerTick * seconds;
             secondsTrans.localRotation = Quaternion.Euler(0, 0, -secondsDeg);
         }      
         if(prevMinute != minutes)
         {
-            float m = 6;
-            float minuteDeg = m * minutes;
+            float degPerTick = 6;
+            float minuteDeg = degPerTick * minutes;
             minuteTrans.localRotation = Quaternion.Euler(0, 0, -minuteDeg);
         }
         if (prevHour != hour)
         {
-            float h = 30;
-            float hourDeg = h * hour;
+            float degPerHour = 30;
+            float hourDeg = degPerHour * hour;
             hourTrans.localRotation = Quaternion.Euler(0, 0, -hourDeg);
         }
         prevSec = seconds;
