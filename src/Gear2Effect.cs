@@ -8,7 +8,7 @@ public class Gear2Effect : FloorBreakEffect
 {
 	public override void BrokenEffect()
 	{
-		if ((bool)StageSteamPunkInfo.Instance)
+		if (StageSteamPunkInfo.Instance)
 		{
 			StageSteamPunkInfo.Instance.Level02Particle(base.transform.position, 14);
 		}

@@ -8,7 +8,7 @@ public class Gear3Effect : FloorBreakEffect
 {
 	public override void BrokenEffect()
 	{
-		if ((bool)StageSteamPunkInfo.Instance)
+		if (StageSteamPunkInfo.Instance)
 		{
 			StageSteamPunkInfo.Instance.Level03Particle(base.transform.position, 14);
 		}
