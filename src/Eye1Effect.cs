@@ -8,7 +8,7 @@ public class Eye1Effect : FloorBreakEffect {
 
     public override void BrokenEffect() {
         if (StageHellInfo.Instance) {
-            StageHellInfo.Instance.Type02Particle(this.transform.position, 14);
+            StageHellInfo.Instance.Type02Particle(transform.position, 14);
         }
     }
     public override void BrokenSound() {

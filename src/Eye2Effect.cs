@@ -10,7 +10,7 @@ public class Eye2Effect : FloorBreakEffect {
     {
         if (StageHellInfo.Instance)
         {
-            StageHellInfo.Instance.Type02Particle2(this.transform.position, 14);
+            StageHellInfo.Instance.Type02Particle2(transform.position, 14);
         }
     }
 

@@ -8,7 +8,7 @@ public class FlowerBigEffect : FloorBreakEffect
 {
 	public override void BrokenEffect()
 	{
-		StageForestInfo.Instance.FlowerBigParticle(base.transform.position, 14);
+		StageForestInfo.Instance.FlowerBigParticle(transform.position, 14);
 	}
 
 	public override void BrokenSound()

@@ -8,7 +8,7 @@ public class FlowerBossEffect : FloorBreakEffect
 {
 	public override void BrokenEffect()
 	{
-		StageForestInfo.Instance.FlowerBossParticle(base.transform.position, 22);
+		StageForestInfo.Instance.FlowerBossParticle(transform.position, 22);
 	}
 
 	public override void BrokenSound()

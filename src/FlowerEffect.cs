@@ -8,7 +8,7 @@ public class FlowerEffect : FloorBreakEffect
 {
 	public override void BrokenEffect()
 	{
-		StageForestInfo.Instance.FlowerParticle(base.transform.position, 8);
+		StageForestInfo.Instance.FlowerParticle(transform.position, 8);
 	}
 
 	public override void BrokenSound()

@@ -8,7 +8,7 @@ public class Fugu2Effect : FloorBreakEffect
 {
 	public override void BrokenEffect()
 	{
-		StageDeepSeatInfo.Instance.Fugu02Particle(base.transform.position, 14);
+		StageDeepSeatInfo.Instance.Fugu02Particle(transform.position, 14);
 	}
 
 	public override void BrokenSound()

@@ -8,7 +8,7 @@ public class FuguEffect : FloorBreakEffect
 {
 	public override void BrokenEffect()
 	{
-		StageDeepSeatInfo.Instance.Fugu01Particle(base.transform.position, 14);
+		StageDeepSeatInfo.Instance.Fugu01Particle(transform.position, 14);
 	}
 
 	public override void BrokenSound()

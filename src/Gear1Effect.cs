@@ -10,7 +10,7 @@ public class Gear1Effect : FloorBreakEffect
 	{
 		if (StageSteamPunkInfo.Instance)
 		{
-			StageSteamPunkInfo.Instance.Level01Particle(base.transform.position, 14);
+			StageSteamPunkInfo.Instance.Level01Particle(transform.position, 14);
 		}
 	}
 

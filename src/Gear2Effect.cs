@@ -10,7 +10,7 @@ public class Gear2Effect : FloorBreakEffect
 	{
 		if (StageSteamPunkInfo.Instance)
 		{
-			StageSteamPunkInfo.Instance.Level02Particle(base.transform.position, 14);
+			StageSteamPunkInfo.Instance.Level02Particle(transform.position, 14);
 		}
 	}
 

@@ -10,7 +10,7 @@ public class Gear3Effect : FloorBreakEffect
 	{
 		if (StageSteamPunkInfo.Instance)
 		{
-			StageSteamPunkInfo.Instance.Level03Particle(base.transform.position, 14);
+			StageSteamPunkInfo.Instance.Level03Particle(transform.position, 14);
 		}
 	}
 

@@ -8,7 +8,7 @@ public class Whale2Effect : FloorBreakEffect
 {
     public override void BrokenEffect()
     {
-        StageDeepSeatInfo.Instance.Whale02Particle(base.transform.position, 14);
+        StageDeepSeatInfo.Instance.Whale02Particle(transform.position, 14);
     }
 
     public override void BrokenSound()

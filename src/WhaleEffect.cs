@@ -8,7 +8,7 @@ public class WhaleEffect : FloorBreakEffect
 {
     public override void BrokenEffect()
     {
-        StageDeepSeatInfo.Instance.Whale01Particle(base.transform.position, 14);
+        StageDeepSeatInfo.Instance.Whale01Particle(transform.position, 14);
     }
 
     public override void BrokenSound()

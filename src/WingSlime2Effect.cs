@@ -8,7 +8,7 @@ public class WingSlime2Effect : FloorBreakEffect
 {
     public override void BrokenEffect()
     {
-        StageSkyInfo.Instance.WingSlime02Particle(base.transform.position, 14);
+        StageSkyInfo.Instance.WingSlime02Particle(transform.position, 14);
     }
 
     public override void BrokenSound()

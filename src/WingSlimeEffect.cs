@@ -11,7 +11,7 @@ public class WingSlimeEffect : FloorBreakEffect
         // If no sky-stage instance exists, the particle is skipped but the sounds still play.
         if (StageSkyInfo.Instance)
         {
-            StageSkyInfo.Instance.WingSlime01Particle(base.transform.position, 14);
+            StageSkyInfo.Instance.WingSlime01Particle(transform.position, 14);
         }
     }
 

@@ -12,7 +12,7 @@ public class WoodEffect : FloorBreakEffect
     {
         if (StageForestInfo.Instance)
         {
-            StageForestInfo.Instance.WoodParticle(base.transform.position, 22);
+            StageForestInfo.Instance.WoodParticle(transform.position, 22);
         }
     }
 

@@ -10,7 +10,7 @@ public class WoodEffect2 : FloorBreakEffect
     {
         if (StageForestInfo.Instance)
         {
-            StageForestInfo.Instance.WoodParticle2(base.transform.position, 22);
+            StageForestInfo.Instance.WoodParticle2(transform.position, 22);
         }
     }
 

@@ -12,7 +12,7 @@ public class WoodEffect3 : FloorBreakEffect
     {
         if (StageForestInfo.Instance)
         {
-            StageForestInfo.Instance.WoodParticle3(base.transform.position, 22);
+            StageForestInfo.Instance.WoodParticle3(transform.position, 22);
         }
     }
 
