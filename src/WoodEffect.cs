@@ -23,20 +23,20 @@ public class WoodEffect : FloorBreakEffect
 
     public override void HitSound()
     {
-        // The integer Range excludes its upper bound, so num is 0, 1 or 2, each with about a
-        // one-in-three chance. The num != 2 exit is therefore never taken.
-        int num = UnityEngine.Random.Range(0, 3);
-        if (num == 0)
+        // The integer Range excludes its upper bound, so hitSoundIndex is 0, 1 or 2, each with about
+        // a one-in-three chance. The hitSoundIndex != 2 exit is therefore never taken.
+        int hitSoundIndex = UnityEngine.Random.Range(0, 3);
+        if (hitSoundIndex == 0)
         {
             AudioManager.Instance.PlaySFX("wood_hit1");
             return;
         }
-        if (num == 1)
+        if (hitSoundIndex == 1)
         {
             AudioManager.Instance.PlaySFX("wood_hit2");
             return;
         }
-        if (num != 2)
+        if (hitSoundIndex != 2)
         {
             return;
         }

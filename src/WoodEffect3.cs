@@ -23,20 +23,20 @@ public class WoodEffect3 : FloorBreakEffect
 
     public override void HitSound()
     {
-        // Range(0, 3) on integers gives 0, 1 or 2 with equal chance, so the num != 2 exit is never
-        // taken.
-        int num = UnityEngine.Random.Range(0, 3);
-        if (num == 0)
+        // Range(0, 3) on integers gives 0, 1 or 2 with equal chance, so the hitSoundIndex != 2 exit
+        // is never taken.
+        int hitSoundIndex = UnityEngine.Random.Range(0, 3);
+        if (hitSoundIndex == 0)
         {
             AudioManager.Instance.PlaySFX("wood_hit1");
             return;
         }
-        if (num == 1)
+        if (hitSoundIndex == 1)
         {
             AudioManager.Instance.PlaySFX("wood_hit2");
             return;
         }
-        if (num != 2)
+        if (hitSoundIndex != 2)
         {
             return;
         }
