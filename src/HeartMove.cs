@@ -23,15 +23,15 @@ public class HeartMove : MonoBehaviour
     IEnumerator UpdateCorou(float duration)
     {
 
-        this.transform.localScale = Vector3.zero;
+        transform.localScale = Vector3.zero;
         float totalTime = 0;
-        Vector3 myPos = this.transform.position;
-        this.transform.DOScale(1, 0.4f);
+        Vector3 myPos = transform.position;
+        transform.DOScale(1, 0.4f);
         // The 0.6 s wait outlasts the 0.4 s scale-in, so the heart rests briefly before bouncing.
         yield return new WaitForSeconds(0.6f);
-        this.transform.DOScale(1.1f, 0.08f);
+        transform.DOScale(1.1f, 0.08f);
         yield return new WaitForSeconds(0.08f);
-        this.transform.DOScale(1, 0.07f);
+        transform.DOScale(1, 0.07f);
         yield return new WaitForSeconds(0.07f);
 
         while (true)
@@ -40,13 +40,13 @@ public class HeartMove : MonoBehaviour
             ratio = animationCurve.Evaluate(ratio);
             // The target's position is read every frame, so a moving target is followed. With
             // duration 2 and a linear curve, the heart is halfway there after 1 s.
-            this.transform.position = Vector3.Lerp(myPos, target.position, ratio);
+            transform.position = Vector3.Lerp(myPos, target.position, ratio);
             totalTime += Time.deltaTime;
 
             // The heart is destroyed only once the curve output reaches 1.
             if (ratio >= 1)
             {
-                Destroy(this.gameObject);
+                Destroy(gameObject);
             }
             
             yield return null;

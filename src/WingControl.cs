@@ -18,7 +18,7 @@ public class WingControl : MonoBehaviour
 
     private void Awake()
     {
-        this.anim = base.GetComponent<Animator>();
+        anim = GetComponent<Animator>();
     }
 
     private void LateUpdate()
@@ -27,11 +27,11 @@ public class WingControl : MonoBehaviour
         // The wings show "Off" in the air and "Play" otherwise.
         if (PlayerController.Instance.character.isJump)
         {
-            this.anim.Play("Off");
+            anim.Play("Off");
         }
         else
         {
-            this.anim.Play("Play");
+            anim.Play("Play");
         }
     }
 
