@@ -14,9 +14,9 @@ public class DamageText : MonoBehaviour
         myTextPro = GetComponentInChildren<TextMeshProUGUI>();
     }
 
-    public DamageText SetDamage(BigInteger num)
+    public DamageText SetDamage(BigInteger damage)
     {
-        myTextPro.text = num.ToStringN0();
+        myTextPro.text = damage.ToStringN0();
         return this;
     }
 

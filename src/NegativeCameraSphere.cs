@@ -32,9 +32,9 @@ public class NegativeCameraSphere : MonoBehaviour
         secondDelayTime = 0;
     }
 
-    public NegativeCameraSphere SetUpdate(bool isBool)
+    public NegativeCameraSphere SetUpdate(bool isIndependentUpdate)
     {
-        isUnscaleTime = isBool;
+        isUnscaleTime = isIndependentUpdate;
 
         return this;
     }
