@@ -24,9 +24,7 @@ public class ObjectPoolManager : MonoBehaviour
     {
         if (ContainsKeyTable(name))
         {
-            var re = Instance.objectPoolTable[name].TryGetNextObject(pos, rot, out obj);
-            
-            return re;
+            return Instance.objectPoolTable[name].TryGetNextObject(pos, rot, out obj);
         }
 
         obj = null;
