@@ -86,11 +86,11 @@ public class DataManager : MonoBehaviour
                 }
             }
 
-            foreach (PetData skill in petDataList)
+            foreach (PetData pet in petDataList)
             {
-                if (!petDataBase.ContainsKey(skill.key))
+                if (!petDataBase.ContainsKey(pet.key))
                 {
-                    petDataBase.Add(skill.key, skill);
+                    petDataBase.Add(pet.key, pet);
                 }
             }
 
