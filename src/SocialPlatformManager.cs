@@ -73,26 +73,26 @@ public class SocialPlatformManager : MonoBehaviour
         LeaderBoardReport(score, 0);
     }
 
-    public void LeaderBoardReport(float score, int demical = 0)
+    public void LeaderBoardReport(float score, int decimals = 0)
     {
-        int x1 = 1;
-        for (int i = 0; i < demical; i++)
+        int multiplier = 1;
+        for (int i = 0; i < decimals; i++)
         {
-            x1 *= 10;
+            multiplier *= 10;
         }
         Debug.Log("LeaderBoard Report Score: " + score);
-        ReportLeaderBoardScore(BEST_SCORE_LEADER_BOARD, (long)(score * x1));
+        ReportLeaderBoardScore(BEST_SCORE_LEADER_BOARD, (long)(score * multiplier));
     }
 
-    public void LeaderBoardReport(int score, int demical = 0)
+    public void LeaderBoardReport(int score, int decimals = 0)
     {
-        int x1 = 1;
-        for (int i = 0; i < demical; i++)
+        int multiplier = 1;
+        for (int i = 0; i < decimals; i++)
         {
-            x1 *= 10;
+            multiplier *= 10;
         }
         Debug.Log("LeaderBoard Report Score: " + score);
-        ReportLeaderBoardScore(BEST_SCORE_LEADER_BOARD, score * x1);
+        ReportLeaderBoardScore(BEST_SCORE_LEADER_BOARD, score * multiplier);
     }
 
     public void ReportLeaderBoardScore(string leaderboardID, long score)
@@ -134,10 +134,10 @@ public class SocialPlatformManager : MonoBehaviour
 
     public void ReportAchievementProgress(string achievementId, double progress)
     {
-        Social.ReportProgress(achievementId, progress, HandleAchieVEmentReported);
+        Social.ReportProgress(achievementId, progress, HandleAchievementReported);
     }
 
-    void HandleAchieVEmentReported(bool success)
+    void HandleAchievementReported(bool success)
     {
         if (success)
         {
