@@ -123,7 +123,7 @@ public class PlayerInfo : MonoBehaviour
         // ObscuredPrefs.Save also flushes any other pending ObscuredPrefs writes.
         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
         System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
-        formatter.Serialize(memoryStream, this.myData);
+        formatter.Serialize(memoryStream, myData);
 
         ObscuredPrefs.SetString(MYDATA, Convert.ToBase64String(memoryStream.GetBuffer()));
         ObscuredPrefs.Save();
@@ -269,60 +269,60 @@ public class PlayerInfo : MonoBehaviour
     /// </summary>
     public bool ShowCostumeAD(ECostumeHead key)
     {
-        string name = string.Format(CostumeHeadKey, (int)key);
-        name += CostumeShowAdCount;
+        string adCountKey = string.Format(CostumeHeadKey, (int)key);
+        adCountKey += CostumeShowAdCount;
 
-        int count = ObscuredPrefs.GetInt(name, 0);
+        int count = ObscuredPrefs.GetInt(adCountKey, 0);
         count++;
-        ObscuredPrefs.SetInt(name, count);
+        ObscuredPrefs.SetInt(adCountKey, count);
 
         return DataManager.Instance.GetCostumeHead(key).price <= count;
     }
 
     public bool ShowCostumeAD(ECostumeClothes key)
     {
-        string name = string.Format(CostumeClothesKey, (int)key);
-        name += CostumeShowAdCount;
+        string adCountKey = string.Format(CostumeClothesKey, (int)key);
+        adCountKey += CostumeShowAdCount;
 
-        int count = ObscuredPrefs.GetInt(name, 0);
+        int count = ObscuredPrefs.GetInt(adCountKey, 0);
         count++;
-        ObscuredPrefs.SetInt(name, count);
+        ObscuredPrefs.SetInt(adCountKey, count);
 
         return DataManager.Instance.GetCostumeClothes(key).price <= count;
     }
 
     public bool ShowCostumeAD(ECostumePants key)
     {
-        string name = string.Format(CostumePantsKey, (int)key);
-        name += CostumeShowAdCount;
+        string adCountKey = string.Format(CostumePantsKey, (int)key);
+        adCountKey += CostumeShowAdCount;
 
-        int count = ObscuredPrefs.GetInt(name, 0);
+        int count = ObscuredPrefs.GetInt(adCountKey, 0);
         count++;
-        ObscuredPrefs.SetInt(name, count);
+        ObscuredPrefs.SetInt(adCountKey, count);
 
         return DataManager.Instance.GetCostumePants(key).price <= count;
     }
 
     public bool ShowCostumeAD(ECostumeHat key)
     {
-        string name = string.Format(CostumeHatKey, (int)key);
-        name += CostumeShowAdCount;
+        string adCountKey = string.Format(CostumeHatKey, (int)key);
+        adCountKey += CostumeShowAdCount;
 
-        int count = ObscuredPrefs.GetInt(name, 0);
+        int count = ObscuredPrefs.GetInt(adCountKey, 0);
         count++;
-        ObscuredPrefs.SetInt(name, count);
+        ObscuredPrefs.SetInt(adCountKey, count);
 
         return DataManager.Instance.GetCostumeHat(key).price <= count;
     }
 
     public bool ShowCostumeAD(ECostumeShield key)
     {
-        string name = string.Format(CostumeShieldKey, (int)key);
-        name += CostumeShowAdCount;
+        string adCountKey = string.Format(CostumeShieldKey, (int)key);
+        adCountKey += CostumeShowAdCount;
 
-        int count = ObscuredPrefs.GetInt(name, 0);
+        int count = ObscuredPrefs.GetInt(adCountKey, 0);
         count++;
-        ObscuredPrefs.SetInt(name, count);
+        ObscuredPrefs.SetInt(adCountKey, count);
 
         return DataManager.Instance.GetCostumeShield(key).price <= count;
     }
@@ -332,42 +332,42 @@ public class PlayerInfo : MonoBehaviour
     /// </summary>
     public int GetShowCostumeADCount(ECostumeHead key)
     {
-        string name = string.Format(CostumeHeadKey, (int)key);
-        name += CostumeShowAdCount;
+        string adCountKey = string.Format(CostumeHeadKey, (int)key);
+        adCountKey += CostumeShowAdCount;
 
-        return ObscuredPrefs.GetInt(name, 0);
+        return ObscuredPrefs.GetInt(adCountKey, 0);
     }
 
     public int GetShowCostumeADCount(ECostumeClothes key)
     {
-        string name = string.Format(CostumeClothesKey, (int)key);
-        name += CostumeShowAdCount;
+        string adCountKey = string.Format(CostumeClothesKey, (int)key);
+        adCountKey += CostumeShowAdCount;
 
-        return ObscuredPrefs.GetInt(name, 0);
+        return ObscuredPrefs.GetInt(adCountKey, 0);
     }
 
     public int GetShowCostumeADCount(ECostumePants key)
     {
-        string name = string.Format(CostumePantsKey, (int)key);
-        name += CostumeShowAdCount;
+        string adCountKey = string.Format(CostumePantsKey, (int)key);
+        adCountKey += CostumeShowAdCount;
 
-        return ObscuredPrefs.GetInt(name, 0);
+        return ObscuredPrefs.GetInt(adCountKey, 0);
     }
 
     public int GetShowCostumeADCount(ECostumeHat key)
     {
-        string name = string.Format(CostumeHatKey, (int)key);
-        name += CostumeShowAdCount;
+        string adCountKey = string.Format(CostumeHatKey, (int)key);
+        adCountKey += CostumeShowAdCount;
 
-        return ObscuredPrefs.GetInt(name, 0);
+        return ObscuredPrefs.GetInt(adCountKey, 0);
     }
 
     public int GetShowCostumeADCount(ECostumeShield key)
     {
-        string name = string.Format(CostumeShieldKey, (int)key);
-        name += CostumeShowAdCount;
+        string adCountKey = string.Format(CostumeShieldKey, (int)key);
+        adCountKey += CostumeShowAdCount;
 
-        return ObscuredPrefs.GetInt(name, 0);
+        return ObscuredPrefs.GetInt(adCountKey, 0);
     }
 
     /// <summary>
@@ -381,9 +381,9 @@ public class PlayerInfo : MonoBehaviour
     /// stays in memory until the next SaveData. Stopping the running animation before restarting
     /// makes the new one begin from the value currently shown.
     /// </summary>
-    public void AddCoin(int i, bool isSave = true, float delay = 0, float duration = 0.2f)
+    public void AddCoin(int amount, bool isSave = true, float delay = 0, float duration = 0.2f)
     {
-        myData.coin += i;
+        myData.coin += amount;
 
         if (isSave == true)
             SaveData();
@@ -434,9 +434,9 @@ public class PlayerInfo : MonoBehaviour
     /// <summary>
     /// Follows the same flow as AddCoin, applied to myData.crystal and SHOWCRYSTAL.
     /// </summary>
-    public void AddDiamond(int i, bool isSave = true, float delay = 0, float duration = 0.2f)
+    public void AddDiamond(int amount, bool isSave = true, float delay = 0, float duration = 0.2f)
     {
-        myData.crystal += i;
+        myData.crystal += amount;
 
         if (isSave == true)
             SaveData();
@@ -451,7 +451,7 @@ public class PlayerInfo : MonoBehaviour
     IEnumerator CrystalCoroutine()
     {
 
-        int startCoin = SHOWCRYSTAL;
+        int startCrystal = SHOWCRYSTAL;
 
         float totalTime = 0;
         float duration = diaDuration;
@@ -463,7 +463,7 @@ public class PlayerInfo : MonoBehaviour
             totalTime += Time.deltaTime;
             float ratio = totalTime / duration;
 
-            SHOWCRYSTAL = (int)Mathf.Lerp(startCoin, myData.crystal, ratio);
+            SHOWCRYSTAL = (int)Mathf.Lerp(startCrystal, myData.crystal, ratio);
 
             if (ratio >= 1)
                 break;
