@@ -7,9 +7,7 @@ public static class myColor
 
     public static Color GetColor(int r, int g, int b, int a = 255)
     {
-        Color newColor = new Color(r * multiple, g * multiple, b * multiple, a * multiple);
-
-        return newColor;
+        return new Color(r * multiple, g * multiple, b * multiple, a * multiple);
     }
 
     public static Color LerpArray(float t, params Color[] colorArr)
@@ -25,11 +23,11 @@ public static class myColor
             float splitSize = 1.0f / (cols-1);
             float mod = t % splitSize;
             float ratio =  mod / splitSize;
-            int size = 0;
+            int index = 0;
             
             if (t > 0 && t < 1)
             {
-                size = (int)(t / splitSize); 
+                index = (int)(t / splitSize); 
             }
             else
             { 
@@ -45,8 +43,8 @@ public static class myColor
             }
 
 
-            if (size + 1 < cols && size>= 0)
-                returnColor = Color.Lerp(colorArr[size], colorArr[size+1], ratio);
+            if (index + 1 < cols && index>= 0)
+                returnColor = Color.Lerp(colorArr[index], colorArr[index+1], ratio);
 
             return returnColor;
         }
