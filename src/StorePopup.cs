@@ -86,8 +86,8 @@ public class StorePopup : MonoBehaviour
     /// The font is set together with the text, so the translated string uses the current language's
     /// font.
     /// </summary>
-    public StorePopup SetNameText(string name) {
-        itemNameText.text = LanguageManager.instance.translate(name);
+    public StorePopup SetNameText(string itemName) {
+        itemNameText.text = LanguageManager.instance.translate(itemName);
         itemNameText.font = LanguageManager.instance.getLanguageFont();
         return this;
     }
