@@ -38,8 +38,8 @@ public class MyWeaponData
                     rarity = 4;
                     break;
             }
-            var max = Mathf.Min(Level, 30);
-            return rarity * max;
+            var cappedLevel = Mathf.Min(Level, 30);
+            return rarity * cappedLevel;
         }
     }
     
@@ -63,8 +63,8 @@ public class MyWeaponData
                     rarity = 4;
                     break;
             }
-            var max = Mathf.Min(Level + 1, 30);
-            return rarity * max;
+            var cappedLevel = Mathf.Min(Level + 1, 30);
+            return rarity * cappedLevel;
         }
     }
 
@@ -73,11 +73,11 @@ public class MyWeaponData
         get
         {
             BigInteger dmg = new BigInteger(baseData.weaponDefaultDamage);
-            var max = Mathf.Min(Level, 30);
+            var cappedLevel = Mathf.Min(Level, 30);
             switch (baseData.weaponClass)
             {
                 case EObjectClass.C:
-                    for (int i = 1; i < max; i++)
+                    for (int i = 1; i < cappedLevel; i++)
                     {
                         if (i <= 4)
                             dmg = 2 * dmg;
@@ -87,7 +87,7 @@ public class MyWeaponData
                     }
                     break;
                 case EObjectClass.B:
-                    for (int i = 1; i < max; i++)
+                    for (int i = 1; i < cappedLevel; i++)
                     {
                         if (i <= 4)
                             dmg = 22 * dmg / 10;
@@ -97,7 +97,7 @@ public class MyWeaponData
                     }
                     break;
                 case EObjectClass.A:
-                    for (int i = 1; i < max; i++)
+                    for (int i = 1; i < cappedLevel; i++)
                     {
                         if (i <= 4)
                             dmg = 26 * dmg / 10;
@@ -107,7 +107,7 @@ public class MyWeaponData
                     }
                     break;
                 case EObjectClass.S:
-                    for (int i = 1; i < max; i++)
+                    for (int i = 1; i < cappedLevel; i++)
                     {
                         if (i <= 4)
                             dmg = 49 * dmg / 10;
@@ -128,13 +128,13 @@ public class MyWeaponData
         get
         {
             BigInteger dmg = new BigInteger(baseData.weaponDefaultDamage);
-            var max = Mathf.Min(Level + 1, 30);
+            var cappedLevel = Mathf.Min(Level + 1, 30);
             
             
             switch (baseData.weaponClass)
             {
                 case EObjectClass.C:
-                    for (int i = 1; i < max; i++)
+                    for (int i = 1; i < cappedLevel; i++)
                     {
                         if (i <= 4)
                             dmg = 2 * dmg;
@@ -143,7 +143,7 @@ public class MyWeaponData
                     }
                     break;
                             case EObjectClass.B:
-                                for (int i = 1; i < max; i++)
+                                for (int i = 1; i < cappedLevel; i++)
                                 {
                                     if (i <= 4)
                                         dmg = 22 * dmg / 10;
@@ -153,7 +153,7 @@ public class MyWeaponData
                                 }
                                 break;
                             case EObjectClass.A:
-                                for (int i = 1; i < max; i++)
+                                for (int i = 1; i < cappedLevel; i++)
                                 {
                                     if (i <= 4)
                                         dmg = 26 * dmg / 10;
@@ -163,7 +163,7 @@ public class MyWeaponData
                                 }
                                 break;
                             case EObjectClass.S:
-                                for (int i = 1; i < max; i++)
+                                for (int i = 1; i < cappedLevel; i++)
                                 {
                                     if (i <= 4)
                                         dmg = 49 * dmg / 10;
