@@ -31,19 +31,19 @@ public class GameStartPopup : MonoBehaviour
 	private void OnEnable()
 	{
 		Refresh();
-		if ((bool)canvasGroup)
+		if (canvasGroup)
 		{
 			canvasGroup.alpha = 0f;
 		}
-		if ((bool)canvasGroup)
+		if (canvasGroup)
 		{
 			canvasGroup.DOFade(1f, 0.15f);
 		}
-		if ((bool)gameStartPopupTrans)
+		if (gameStartPopupTrans)
 		{
 			gameStartPopupTrans.localScale = Vector3.one * 0.9f;
 		}
-		if ((bool)gameStartPopupTrans)
+		if (gameStartPopupTrans)
 		{
 			gameStartPopupTrans.DOScale(1f, 0.2f).SetEase(Ease.OutBack);
 		}
@@ -53,7 +53,7 @@ public class GameStartPopup : MonoBehaviour
 
 	public void Close()
 	{
-		base.gameObject.SetActive(value: false);
+		gameObject.SetActive(false);
 		AudioManager.Instance.PlaySFX("ui_popup_close");
 		UIMainManager.Instance.backButtonAction = null;
 	}
@@ -66,13 +66,13 @@ public class GameStartPopup : MonoBehaviour
 		{
 			if (PlayerInfo.Instance.IsClearStage(i + 1))
 			{
-				inActiveBtnObjs[i].SetActive(value: false);
-				activeBtnObjs[i].SetActive(value: true);
+				inActiveBtnObjs[i].SetActive(false);
+				activeBtnObjs[i].SetActive(true);
 			}
 			else
 			{
-				inActiveBtnObjs[i].SetActive(value: true);
-				activeBtnObjs[i].SetActive(value: false);
+				inActiveBtnObjs[i].SetActive(true);
+				activeBtnObjs[i].SetActive(false);
 			}
 		}
 	}
