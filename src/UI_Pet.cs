@@ -37,7 +37,7 @@ public class UI_Pet : MonoBehaviour
     void Awake()
     {
         Instance = this;
-        for (int i = 1; i < 12; i++)
+        for (int i = 1; i < (int)EPet.END; i++)
         {
             PetData petData = DataManager.Instance.GetPetData((EPet)i);
             Transform parent = contentTrans;
@@ -118,8 +118,7 @@ public class UI_Pet : MonoBehaviour
         {
             infoObj.SetActive(true);
             messageObj.SetActive(false);
-            var newPetData = DataManager.Instance.GetPetData(PlayerInfo.Instance.myData.myPet);
-            SetPetData(newPetData);
+            SetPetData(DataManager.Instance.GetPetData(PlayerInfo.Instance.myData.myPet));
         }
 
         PetFullCheck();
@@ -131,7 +130,7 @@ public class UI_Pet : MonoBehaviour
         }
         else
         {
-            legendLeftArrowImage.color = myColor.GetColor(35, 28, 56, (int)byte.MaxValue);
+            legendLeftArrowImage.color = myColor.GetColor(35, 28, 56, byte.MaxValue);
         }
 
         //ANGELCAT 보유 여부
@@ -141,7 +140,7 @@ public class UI_Pet : MonoBehaviour
         }
         else
         {
-            legendRightArrowImage.color = myColor.GetColor(35, 28, 56, (int)byte.MaxValue);
+            legendRightArrowImage.color = myColor.GetColor(35, 28, 56, byte.MaxValue);
         }
     }
 
