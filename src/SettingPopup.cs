@@ -25,7 +25,7 @@ public class SettingPopup : MonoBehaviour
 
     public void Close()
     {
-        this.gameObject.SetActive(false);
+        gameObject.SetActive(false);
         AudioManager.Instance.PlaySFX("ui_popup_close");
         UIMainManager.Instance.OnlyScrollBlockOff();
     }
