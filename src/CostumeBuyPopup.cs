@@ -110,7 +110,7 @@ public class CostumeBuyPopup : MonoBehaviour
 
         switch (getType)
         {
-            case EGetCostumeType.DIAMAOND:
+            case EGetCostumeType.DIAMOND:
                 diamondObj.SetActive(true);
                 break;
             case EGetCostumeType.GOLD:
@@ -199,7 +199,7 @@ public class CostumeBuyPopup : MonoBehaviour
                 _key = "5-5";
                 break;
         }
-        if (getType == EGetCostumeType.DIAMAOND)
+        if (getType == EGetCostumeType.DIAMOND)
         {
             if (price <= (int)PlayerInfo.Instance.myData.crystal)
             {
