@@ -231,37 +231,37 @@ public class CostumeSlot : MonoBehaviour
 
 		if (myHeadData.icon != null) 
 		{
-			this.myImage.gameObject.SetActive(true);
-			this.myImage.sprite = myHeadData.icon;
+			myImage.gameObject.SetActive(true);
+			myImage.sprite = myHeadData.icon;
 		}
 		else
 		{
-			this.myImage.gameObject.SetActive(false);
+			myImage.gameObject.SetActive(false);
 		}
 		myNameText.text = LanguageManager.instance.translate(myHeadData.name);
 		myNameText.font = LanguageManager.instance.getLanguageFont();
 		priceText.text = myHeadData.price.ToString("N0");
 
-		this.diamondObj.SetActive (false);
-		this.coinObj.SetActive (false);
-		this.adsObj.SetActive (false);
+		diamondObj.SetActive (false);
+		coinObj.SetActive (false);
+		adsObj.SetActive (false);
 
 
 		switch (myHeadData.type) 
 		{
 			case EGetCostumeType.DIAMOND:
-				this.diamondObj.SetActive (true);
+				diamondObj.SetActive (true);
 				break;
 			case EGetCostumeType.GOLD: coinObj.SetActive(true);
 				break;
 			case EGetCostumeType.ADVERTISEMENT:
 				if (myHeadData.price - PlayerInfo.Instance.GetShowCostumeADCount (myHeadData.key) == 0) {
-					this.priceText.gameObject.SetActive(false);
+					priceText.gameObject.SetActive(false);
 				} else {
-					this.priceText.text = (myHeadData.price - PlayerInfo.Instance.GetShowCostumeADCount (myHeadData.key)).ToString ();
+					priceText.text = (myHeadData.price - PlayerInfo.Instance.GetShowCostumeADCount (myHeadData.key)).ToString ();
 					adsObj.SetActive (true);
-					this.priceText.text = priceText.text + " " + LanguageManager.instance.translate ("LEFT");
-					this.priceText.text = "";
+					priceText.text = priceText.text + " " + LanguageManager.instance.translate ("LEFT");
+					priceText.text = "";
 				}
 				break;
 		}
@@ -274,36 +274,36 @@ public class CostumeSlot : MonoBehaviour
 		myClothesData = data;
 		if (myClothesData.icon != null) 
 		{
-			this.myImage.gameObject.SetActive(true);
-			this.myImage.sprite = myClothesData.icon;
+			myImage.gameObject.SetActive(true);
+			myImage.sprite = myClothesData.icon;
 		}
 		else
 		{
-			this.myImage.gameObject.SetActive(false);
+			myImage.gameObject.SetActive(false);
 		}
 		myNameText.text = LanguageManager.instance.translate(myClothesData.name);
 		myNameText.font = LanguageManager.instance.getLanguageFont();
 		priceText.text = myClothesData.price.ToString("N0");
 
-		this.diamondObj.SetActive (false);
-		this.coinObj.SetActive (false);
-		this.adsObj.SetActive (false);
+		diamondObj.SetActive (false);
+		coinObj.SetActive (false);
+		adsObj.SetActive (false);
 
 		switch (myClothesData.type) 
 		{
 		case EGetCostumeType.DIAMOND:
-			this.diamondObj.SetActive (true);
+			diamondObj.SetActive (true);
 			break;
 		case EGetCostumeType.GOLD: coinObj.SetActive(true);
 			break;
 		case EGetCostumeType.ADVERTISEMENT:
 			if (myClothesData.price - PlayerInfo.Instance.GetShowCostumeADCount (myClothesData.key) == 0) {
-				this.priceText.gameObject.SetActive(false);
+				priceText.gameObject.SetActive(false);
 			} else {
-				this.priceText.text = (myClothesData.price - PlayerInfo.Instance.GetShowCostumeADCount (myClothesData.key)).ToString ();
+				priceText.text = (myClothesData.price - PlayerInfo.Instance.GetShowCostumeADCount (myClothesData.key)).ToString ();
 				adsObj.SetActive (true);
-				this.priceText.text = priceText.text + " " + LanguageManager.instance.translate ("LEFT");
-				this.priceText.text = "";
+				priceText.text = priceText.text + " " + LanguageManager.instance.translate ("LEFT");
+				priceText.text = "";
 			}
 			break;
 		}
@@ -317,36 +317,36 @@ public class CostumeSlot : MonoBehaviour
 
 		if (myPantsData.icon != null) 
 		{
-			this.myImage.gameObject.SetActive(true);
-			this.myImage.sprite = myPantsData.icon;
+			myImage.gameObject.SetActive(true);
+			myImage.sprite = myPantsData.icon;
 		}
 		else
 		{
-			this.myImage.gameObject.SetActive(false);
+			myImage.gameObject.SetActive(false);
 		}
 		myNameText.text = LanguageManager.instance.translate(myPantsData.name);
 		myNameText.font = LanguageManager.instance.getLanguageFont();
 		priceText.text = myPantsData.price.ToString("N0");
 
-		this.diamondObj.SetActive (false);
-		this.coinObj.SetActive (false);
-		this.adsObj.SetActive (false);
+		diamondObj.SetActive (false);
+		coinObj.SetActive (false);
+		adsObj.SetActive (false);
 
 		switch (myPantsData.type) 
 		{
 		case EGetCostumeType.DIAMOND:
-			this.diamondObj.SetActive (true);
+			diamondObj.SetActive (true);
 			break;
 		case EGetCostumeType.GOLD: coinObj.SetActive(true);
 			break;
 		case EGetCostumeType.ADVERTISEMENT:
 			if (myPantsData.price - PlayerInfo.Instance.GetShowCostumeADCount (myPantsData.key) == 0) {
-				this.priceText.gameObject.SetActive(false);
+				priceText.gameObject.SetActive(false);
 			} else {
-				this.priceText.text = (myPantsData.price - PlayerInfo.Instance.GetShowCostumeADCount (myPantsData.key)).ToString ();
+				priceText.text = (myPantsData.price - PlayerInfo.Instance.GetShowCostumeADCount (myPantsData.key)).ToString ();
 				adsObj.SetActive (true);
-				this.priceText.text = priceText.text + " " + LanguageManager.instance.translate ("LEFT");
-				this.priceText.text = "";
+				priceText.text = priceText.text + " " + LanguageManager.instance.translate ("LEFT");
+				priceText.text = "";
 			}
 			break;
 		}
@@ -360,36 +360,36 @@ public class CostumeSlot : MonoBehaviour
 
 		if (myHatData.icon != null) 
 		{
-			this.myImage.gameObject.SetActive(true);
-			this.myImage.sprite = myHatData.icon;
+			myImage.gameObject.SetActive(true);
+			myImage.sprite = myHatData.icon;
 		}
 		else
 		{
-			this.myImage.gameObject.SetActive(false);
+			myImage.gameObject.SetActive(false);
 		}
 		myNameText.text = LanguageManager.instance.translate(myHatData.name);
 		myNameText.font = LanguageManager.instance.getLanguageFont();
 		priceText.text = myHatData.price.ToString("N0");
 
-		this.diamondObj.SetActive (false);
-		this.coinObj.SetActive (false);
-		this.adsObj.SetActive (false);
+		diamondObj.SetActive (false);
+		coinObj.SetActive (false);
+		adsObj.SetActive (false);
 
 		switch (myHatData.type) 
 		{
 		case EGetCostumeType.DIAMOND:
-			this.diamondObj.SetActive (true);
+			diamondObj.SetActive (true);
 			break;
 		case EGetCostumeType.GOLD: coinObj.SetActive(true);
 			break;
 		case EGetCostumeType.ADVERTISEMENT:
 			if (myHatData.price - PlayerInfo.Instance.GetShowCostumeADCount (myHatData.key) == 0) {
-				this.priceText.gameObject.SetActive(false);
+				priceText.gameObject.SetActive(false);
 			} else {
-				this.priceText.text = (myHatData.price - PlayerInfo.Instance.GetShowCostumeADCount (myHatData.key)).ToString ();
+				priceText.text = (myHatData.price - PlayerInfo.Instance.GetShowCostumeADCount (myHatData.key)).ToString ();
 				adsObj.SetActive (true);
-				this.priceText.text = priceText.text + " " + LanguageManager.instance.translate ("LEFT");
-				this.priceText.text = "";
+				priceText.text = priceText.text + " " + LanguageManager.instance.translate ("LEFT");
+				priceText.text = "";
 			}
 			break;
 		}
@@ -403,36 +403,36 @@ public class CostumeSlot : MonoBehaviour
 
 		if (myShieldData.icon != null) 
 		{
-			this.myImage.gameObject.SetActive(true);
-			this.myImage.sprite = myShieldData.icon;
+			myImage.gameObject.SetActive(true);
+			myImage.sprite = myShieldData.icon;
 		}
 		else
 		{
-			this.myImage.gameObject.SetActive(false);
+			myImage.gameObject.SetActive(false);
 		}
 		myNameText.text = LanguageManager.instance.translate(myShieldData.name);
 		myNameText.font = LanguageManager.instance.getLanguageFont();
 		priceText.text = myShieldData.price.ToString("N0");
 
-		this.diamondObj.SetActive (false);
-		this.coinObj.SetActive (false);
-		this.adsObj.SetActive (false);
+		diamondObj.SetActive (false);
+		coinObj.SetActive (false);
+		adsObj.SetActive (false);
 
 		switch (myShieldData.type) 
 		{
 		case EGetCostumeType.DIAMOND:
-			this.diamondObj.SetActive (true);
+			diamondObj.SetActive (true);
 			break;
 		case EGetCostumeType.GOLD: coinObj.SetActive(true);
 			break;
 		case EGetCostumeType.ADVERTISEMENT:
 			if (myShieldData.price - PlayerInfo.Instance.GetShowCostumeADCount (myShieldData.key) == 0) {
-				this.priceText.gameObject.SetActive(false);
+				priceText.gameObject.SetActive(false);
 			} else {
-				this.priceText.text = (myShieldData.price - PlayerInfo.Instance.GetShowCostumeADCount (myShieldData.key)).ToString ();
+				priceText.text = (myShieldData.price - PlayerInfo.Instance.GetShowCostumeADCount (myShieldData.key)).ToString ();
 				adsObj.SetActive (true);
-				this.priceText.text = priceText.text + " " + LanguageManager.instance.translate ("LEFT");
-				this.priceText.text = "";
+				priceText.text = priceText.text + " " + LanguageManager.instance.translate ("LEFT");
+				priceText.text = "";
 			}
 			break;
 		}
@@ -445,27 +445,27 @@ public class CostumeSlot : MonoBehaviour
 	public void SelectThis()
 	{
 		Debug.Log ("--------------1--------------");
-		string Id = "5";
+		string adSlotId = "5";
 		switch (mySlotType) {
 			case ECostumeType.Head:
-				Id = "5-1";
-				Debug.Log ("--------------1--------------this.myHeadData.key：" + this.myHeadData.key);
+				adSlotId = "5-1";
+				Debug.Log ("--------------1--------------this.myHeadData.key：" + myHeadData.key);
 				break;
 			case ECostumeType.Clothes:
-				Id = "5-2";
-				Debug.Log ("--------------1--------------this.myClothesData.key：" + this.myClothesData.key);
+				adSlotId = "5-2";
+				Debug.Log ("--------------1--------------this.myClothesData.key：" + myClothesData.key);
 				break;
 			case ECostumeType.Pants:
-				Id = "5-3";
-				Debug.Log ("--------------1--------------this.myPantsData.key：" + this.myPantsData.key);
+				adSlotId = "5-3";
+				Debug.Log ("--------------1--------------this.myPantsData.key：" + myPantsData.key);
 				break;
 			case ECostumeType.HAT:
-				Id = "5-4";
-				Debug.Log ("--------------1--------------this.myHatData.key：" + this.myHatData.key);
+				adSlotId = "5-4";
+				Debug.Log ("--------------1--------------this.myHatData.key：" + myHatData.key);
 				break;
 			case ECostumeType.SHIELD:
-				Id = "5-5";
-				Debug.Log ("--------------1--------------this.myShieldData.key：" + this.myShieldData.key);
+				adSlotId = "5-5";
+				Debug.Log ("--------------1--------------this.myShieldData.key：" + myShieldData.key);
 				break;
 		}
 		if (IsHave () == false) {
@@ -478,19 +478,19 @@ public class CostumeSlot : MonoBehaviour
 			switch (mySlotType) 
 			{
 				case ECostumeType.Head:
-					PlayerInfo.Instance.myData.myCostumeHead = this.myHeadData.key;
+					PlayerInfo.Instance.myData.myCostumeHead = myHeadData.key;
 					break;
 				case ECostumeType.Clothes:
-					PlayerInfo.Instance.myData.myCostumeClothes = this.myClothesData.key;
+					PlayerInfo.Instance.myData.myCostumeClothes = myClothesData.key;
 					break;
 				case ECostumeType.Pants:
-					PlayerInfo.Instance.myData.myCostumePants = this.myPantsData.key;
+					PlayerInfo.Instance.myData.myCostumePants = myPantsData.key;
 					break;
 				case ECostumeType.HAT:
-					PlayerInfo.Instance.myData.myCostumeHat = this.myHatData.key;
+					PlayerInfo.Instance.myData.myCostumeHat = myHatData.key;
 					break;
 				case ECostumeType.SHIELD:
-					PlayerInfo.Instance.myData.myCostumeShield = this.myShieldData.key;
+					PlayerInfo.Instance.myData.myCostumeShield = myShieldData.key;
 					break;
 			}
 
@@ -505,19 +505,19 @@ public class CostumeSlot : MonoBehaviour
 		switch (mySlotType) 
 		{
 		case ECostumeType.Head:
-			PlayerInfo.Instance.myData.myCostumeHead = this.myHeadData.key;
+			PlayerInfo.Instance.myData.myCostumeHead = myHeadData.key;
 			break;
 		case ECostumeType.Clothes:
-			PlayerInfo.Instance.myData.myCostumeClothes = this.myClothesData.key;
+			PlayerInfo.Instance.myData.myCostumeClothes = myClothesData.key;
 			break;
 		case ECostumeType.Pants:
-			PlayerInfo.Instance.myData.myCostumePants = this.myPantsData.key;
+			PlayerInfo.Instance.myData.myCostumePants = myPantsData.key;
 			break;
 		case ECostumeType.HAT:
-			PlayerInfo.Instance.myData.myCostumeHat = this.myHatData.key;
+			PlayerInfo.Instance.myData.myCostumeHat = myHatData.key;
 			break;
 		case ECostumeType.SHIELD:
-			PlayerInfo.Instance.myData.myCostumeShield = this.myShieldData.key;
+			PlayerInfo.Instance.myData.myCostumeShield = myShieldData.key;
 			break;
 		}
 
@@ -548,7 +548,7 @@ public class CostumeSlot : MonoBehaviour
 				break;
 		}
 
-		this.SelectThis();
+		SelectThis();
 	}
 
 
