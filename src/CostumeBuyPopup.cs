@@ -273,7 +273,7 @@ public class CostumeBuyPopup : MonoBehaviour
 
     public void ShowADSuccess()
     {
-        bool _bool = false;
+        bool isBought = false;
         string _itemInfo_Name = string.Empty;
         string _itemInfo_Key = "_";
         switch (selectSlot.mySlotType)
@@ -283,9 +283,9 @@ public class CostumeBuyPopup : MonoBehaviour
                     CostumeHeadData _costumeHeadData = selectSlot.myHeadData;
 
                     PlayerInfo.Instance.BuyCostume(_costumeHeadData.key);
-                    _bool = true;
+                    isBought = true;
                     int count = PlayerInfo.Instance.GetShowCostumeADCount(_costumeHeadData.key);
-                    int price = _costumeHeadData.price;
+                    int costumePrice = _costumeHeadData.price;
                     priceText.text = (_costumeHeadData.price - count).ToString("N0");
                     priceText.text += " " + LanguageManager.instance.translate("LEFT");
                     _itemInfo_Key += _costumeHeadData.key.ToString();
@@ -298,10 +298,10 @@ public class CostumeBuyPopup : MonoBehaviour
                     CostumeClothesData _costumeClothesData = selectSlot.myClothesData;
 
                     PlayerInfo.Instance.BuyCostume(_costumeClothesData.key);
-                    _bool = true;
+                    isBought = true;
                     int count = PlayerInfo.Instance.GetShowCostumeADCount(_costumeClothesData.key);
 
-                    int price = _costumeClothesData.price;
+                    int costumePrice = _costumeClothesData.price;
 
                     priceText.text = (_costumeClothesData.price - count).ToString("N0");
                     priceText.text += " " + LanguageManager.instance.translate("LEFT");
@@ -315,10 +315,10 @@ public class CostumeBuyPopup : MonoBehaviour
                     CostumePantsData _costumePantsData = selectSlot.myPantsData;
 
                     PlayerInfo.Instance.BuyCostume(_costumePantsData.key);
-                    _bool = true;
+                    isBought = true;
                     int count = PlayerInfo.Instance.GetShowCostumeADCount(_costumePantsData.key);
 
-                    int price = _costumePantsData.price;
+                    int costumePrice = _costumePantsData.price;
 
                     priceText.text = (_costumePantsData.price - count).ToString("N0");
                     priceText.text += " " + LanguageManager.instance.translate("LEFT");
@@ -332,10 +332,10 @@ public class CostumeBuyPopup : MonoBehaviour
                     CostumeHatData _costumeHatData = selectSlot.myHatData;
 
                     PlayerInfo.Instance.BuyCostume(_costumeHatData.key);
-                    _bool = true;
+                    isBought = true;
                     int count = PlayerInfo.Instance.GetShowCostumeADCount(_costumeHatData.key);
 
-                    int price = _costumeHatData.price;
+                    int costumePrice = _costumeHatData.price;
 
                     priceText.text = (_costumeHatData.price - count).ToString("N0");
                     priceText.text += " " + LanguageManager.instance.translate("LEFT");
@@ -349,10 +349,10 @@ public class CostumeBuyPopup : MonoBehaviour
                     CostumeShieldData _costumeShieldData = selectSlot.myShieldData;
 
                     PlayerInfo.Instance.BuyCostume(_costumeShieldData.key);
-                    _bool = true;
+                    isBought = true;
                     int count = PlayerInfo.Instance.GetShowCostumeADCount(_costumeShieldData.key);
 
-                    int price = _costumeShieldData.price;
+                    int costumePrice = _costumeShieldData.price;
 
                     priceText.text = (_costumeShieldData.price - count).ToString("N0");
                     priceText.text += " " + LanguageManager.instance.translate("LEFT");
@@ -362,7 +362,7 @@ public class CostumeBuyPopup : MonoBehaviour
                 break;
         }
 
-        if (_bool)
+        if (isBought)
         {
             UI_DressingRoom.Instance.CloseBuyPopup();
             selectSlot.SelectThis();
