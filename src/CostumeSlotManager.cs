@@ -79,7 +79,7 @@ public class CostumeSlotManager : MonoBehaviour {
 
 		for(int i = 0; i< headList.Count; i++)
 		{
-			GameObject slot = GameObject.Instantiate(costumeSlotSrc,gridTransGold);
+			GameObject slot = Instantiate(costumeSlotSrc,gridTransGold);
 
 			CostumeSlot slotScript = slot.GetComponent<CostumeSlot>();
 
@@ -105,7 +105,7 @@ public class CostumeSlotManager : MonoBehaviour {
 
 		for(int i = 0; i< clothesList.Count; i++)
 		{
-			GameObject slot = GameObject.Instantiate(costumeSlotSrc,gridTransGold);
+			GameObject slot = Instantiate(costumeSlotSrc,gridTransGold);
 
 			CostumeSlot slotScript = slot.GetComponent<CostumeSlot>();
 
@@ -131,7 +131,7 @@ public class CostumeSlotManager : MonoBehaviour {
 
 		for(int i = 0; i< pantsList.Count; i++)
 		{
-			GameObject slot = GameObject.Instantiate(costumeSlotSrc,gridTransGold);
+			GameObject slot = Instantiate(costumeSlotSrc,gridTransGold);
 
 			CostumeSlot slotScript = slot.GetComponent<CostumeSlot>();
 
@@ -157,7 +157,7 @@ public class CostumeSlotManager : MonoBehaviour {
 
 		for(int i = 0; i< hatList.Count; i++)
 		{
-			GameObject slot = GameObject.Instantiate(costumeSlotSrc,gridTransGold);
+			GameObject slot = Instantiate(costumeSlotSrc,gridTransGold);
 
 			CostumeSlot slotScript = slot.GetComponent<CostumeSlot>();
 
@@ -183,7 +183,7 @@ public class CostumeSlotManager : MonoBehaviour {
 
 		for(int i = 0; i< shieldList.Count; i++)
 		{
-			GameObject slot = GameObject.Instantiate(costumeSlotSrc,gridTransGold);
+			GameObject slot = Instantiate(costumeSlotSrc,gridTransGold);
 
 			CostumeSlot slotScript = slot.GetComponent<CostumeSlot>();
 
