@@ -106,9 +106,9 @@ public class PetGacha : MonoBehaviour, IPointerDownHandler
 
                 GameObject generateTextobj = Instantiate(textObj, numberParentTrans);
                 RectTransform generateTextTransform = generateTextobj.transform as RectTransform;
-                DamageText generateCam = generateTextobj.GetComponent<DamageText>();
+                DamageText generateDamageText = generateTextobj.GetComponent<DamageText>();
 
-                generateCam.SetDamage((BigInteger)damage);
+                generateDamageText.SetDamage(damage);
 
                 generateTextTransform.anchoredPosition3D = new Vector3(width, height);
 
@@ -147,8 +147,8 @@ public class PetGacha : MonoBehaviour, IPointerDownHandler
 
         // The integer Random.Range excludes its maximum, so every index of the unowned list is
         // equally likely.
-        int random = Random.Range(0, dontHaveList.Count);
-        EPet ePetResult = dontHaveList[random];
+        int randomIndex = Random.Range(0, dontHaveList.Count);
+        EPet ePetResult = dontHaveList[randomIndex];
         
         PetData petData = DataManager.Instance.GetPetData(ePetResult);
         GameObject spawnPet = Instantiate(petData.petPrefabs, petSpawnParentTrans);
