@@ -19,15 +19,15 @@ public class GoMain : MonoBehaviour {
     IEnumerator SceneLoad()
     {
         // 씬 비동기로 로드
-        AsyncOperation info = SceneManager.LoadSceneAsync("MainUI");
+        AsyncOperation asyncLoad = SceneManager.LoadSceneAsync("MainUI");
         // Holding activation keeps the opening on screen even if loading ends first.
-        info.allowSceneActivation = false;
+        asyncLoad.allowSceneActivation = false;
         // normalizedTime reaches 1 at the end of the state's first pass.
         while (openingAnim.GetCurrentAnimatorStateInfo(0).normalizedTime < 1f)
         {
             yield return null;
         }
-        info.allowSceneActivation = true;
+        asyncLoad.allowSceneActivation = true;
         yield break;
     }
 }
