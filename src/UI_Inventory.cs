@@ -197,26 +197,26 @@ public class UI_Inventory : MonoBehaviour
             infoNameText.text = LanguageManager.instance.translate(selectWeapon.baseData.weaponName);
             infoNameText.font = LanguageManager.instance.getLanguageFont();
 
-            string classText = string.Empty;
+            string classKey = string.Empty;
             switch (selectWeapon.baseData.weaponClass)
             {
                 case EObjectClass.C:
-                    classText = "common";
+                    classKey = "common";
                     break;
                 case EObjectClass.B:
-                    classText = "epic";
+                    classKey = "epic";
                     break;
                 case EObjectClass.A:
-                    classText = "unique";
+                    classKey = "unique";
                     break;
                 case EObjectClass.S:
-                    classText = "legendary";
+                    classKey = "legendary";
                     break;
                 default:
                     break;
             }
-            this.classText.text = LanguageManager.instance.translate(classText);
-            this.classText.font = LanguageManager.instance.getLanguageFont();
+            classText.text = LanguageManager.instance.translate(classKey);
+            classText.font = LanguageManager.instance.getLanguageFont();
 
 
             if (selectWeapon.Level >= 30)//max 도달
@@ -231,15 +231,13 @@ public class UI_Inventory : MonoBehaviour
             }
 
 
-            float percent;
-            float exp = (float)selectWeapon.HaveCount / (float)selectWeapon.NextNeedCount;
-            nowExpImage.fillAmount = exp;
-            percent = exp;
+            float expRatio = (float)selectWeapon.HaveCount / selectWeapon.NextNeedCount;
+            nowExpImage.fillAmount = expRatio;
 
             upgradePrice.text = selectWeapon.needCoin.ToString("N0");
             upgradeInactivePrice.text = selectWeapon.needCoin.ToString("N0");
             //업그레이드
-            if (percent >= 1f)
+            if (expRatio >= 1f)
             {
                 upgradeBtnInactive.SetActive(false);
                 if (PlayerInfo.Instance.myData.coin >= selectWeapon.needCoin)//돈있음
@@ -280,10 +278,10 @@ public class UI_Inventory : MonoBehaviour
             var atk = selectWeapon.Damage;
             atkValueText.text = atk.ToStringN0();
 
-            int persent = InventoryManager.Instance.GetBonusPercent();
-            var royalAtk = atk * persent / 100;
-            royalPowerText.text = string.Format("+{0}%", persent);
-            royalAtkValueText.text = string.Format("+{0} ({1}%)", royalAtk.ToStringN0(), persent);
+            int bonusPercent = InventoryManager.Instance.GetBonusPercent();
+            var royalAtk = atk * bonusPercent / 100;
+            royalPowerText.text = string.Format("+{0}%", bonusPercent);
+            royalAtkValueText.text = string.Format("+{0} ({1}%)", royalAtk.ToStringN0(), bonusPercent);
         }
     }
 
