@@ -67,7 +67,7 @@ public class CustomButtonCollider2d : MonoBehaviour
         {
             if (Input.GetTouch(i).phase == TouchPhase.Began)
             {
-                Ray ray = uiCamera.ScreenPointToRay((Vector3)Input.GetTouch(i).position); 
+                Ray ray = uiCamera.ScreenPointToRay(Input.GetTouch(i).position); 
                 RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction,100f, LayerMask.GetMask("UI"));
 
                 if (hit.collider != null)

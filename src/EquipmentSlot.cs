@@ -158,7 +158,7 @@ public class EquipmentSlot : MonoBehaviour
         }
 
         //경험치
-        expImage.fillAmount = Mathf.Clamp01((float)weaponData.HaveCount / (float)weaponData.NextNeedCount);
+        expImage.fillAmount = Mathf.Clamp01((float)weaponData.HaveCount / weaponData.NextNeedCount);
         // The fill is HaveCount divided by NextNeedCount and clamped to the range 0 to 1; for
         // example, 3 / 5 gives 0.6 and 7 / 5 gives 1. The full marker shows only when the bar is
         // full below level 30.

@@ -23,10 +23,10 @@ public class SelectedWeaponMiniSlot : MonoBehaviour
     public void SetWeaponData(MyWeaponData data)
     {
         selectedWeapon = data;
-        Refreash();
+        Refresh();
     }
 
-    public void Refreash()
+    public void Refresh()
     {
         if(selectedWeapon == null)
         {
@@ -34,7 +34,7 @@ public class SelectedWeaponMiniSlot : MonoBehaviour
         }
         weaponNameText.text = selectedWeapon.baseData.weaponName;
         weaponDamageText.text = selectedWeapon.Damage.ToStringN0();
-        BigInteger bonus = (BigInteger)InventoryManager.Instance.GetBonusPercent();
+        BigInteger bonus = InventoryManager.Instance.GetBonusPercent();
         weaponBonusDamageText.text = string.Format("+{0} ({1}%)", selectedWeapon.Damage * bonus / 100, bonus);
         totalBonusText.text = string.Format("+{0}%", bonus);
     }
