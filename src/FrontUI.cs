@@ -31,11 +31,11 @@ public class FrontUI : MonoBehaviour
 		if (Instance == null)
 		{
 			Instance = this;
-			Object.DontDestroyOnLoad(base.gameObject);
+			DontDestroyOnLoad(gameObject);
 		}
 		else
 		{
-			Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 

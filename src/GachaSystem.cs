@@ -44,11 +44,11 @@ public class GachaSystem : MonoBehaviour
 		contentTrans.anchoredPosition3D = Vector3.zero;
 		foreach (GetItemSlot getItemSlot in getItemSlotList)
 		{
-			Object.Destroy(getItemSlot.gameObject);
+			Destroy(getItemSlot.gameObject);
 		}
 		getItemSlotList.Clear();
 		UIMainManager.Instance.OnlyScrollBlockOn();
-		chestImage.gameObject.SetActive(value: true);
+		chestImage.gameObject.SetActive(true);
 	}
 
 	private void OnDisable()
@@ -60,17 +60,17 @@ public class GachaSystem : MonoBehaviour
 	{
 		if (chestImage.gameObject.activeSelf)
 		{
-			chestImage.gameObject.SetActive(value: false);
+			chestImage.gameObject.SetActive(false);
 		}
 		if (prevSpawnObj != null)
 		{
-			prevSpawnObj.SetActive(value: false);
+			prevSpawnObj.SetActive(false);
 		}
-		GameObject gameObject = Object.Instantiate(getItemSlotSrc, contentTrans);
-		GetItemSlot component = gameObject.GetComponent<GetItemSlot>();
-		component.SetData(key);
-		prevSpawnObj = gameObject;
-		getItemSlotList.Add(component);
+		GameObject slotObj = Instantiate(getItemSlotSrc, contentTrans);
+		GetItemSlot getItemSlot = slotObj.GetComponent<GetItemSlot>();
+		getItemSlot.SetData(key);
+		prevSpawnObj = slotObj;
+		getItemSlotList.Add(getItemSlot);
 	}
 
 	public void SetWoodBox()
