@@ -31,8 +31,8 @@ public class GetItemDirection : MonoBehaviour
         if(UIMainManager.Instance){
             UIMainManager.Instance.TouchBlockOn();
         }
-        Canvas canvas = this.GetComponentInParent<Canvas>();
-        RectTransform cransform = canvas.transform as RectTransform;
+        Canvas canvas = GetComponentInParent<Canvas>();
+        RectTransform canvasRect = canvas.transform as RectTransform;
 
 
         int count = Random.Range(18, 24);
@@ -42,7 +42,7 @@ public class GetItemDirection : MonoBehaviour
             var move = GenerateNewImage();
             // A 1080 by 1920 canvas gives positions from 0 to 1080 horizontally and 0 to 1920
             // vertically from the anchor.
-            move.rectTransform.anchoredPosition = new Vector2(Random.Range(0, cransform.sizeDelta.x), Random.Range(0, cransform.sizeDelta.y));
+            move.rectTransform.anchoredPosition = new Vector2(Random.Range(0, canvasRect.sizeDelta.x), Random.Range(0, canvasRect.sizeDelta.y));
             move.Boing(Random.Range(0, 0.4f));
             move.SetTarget(diamondTarget);
             move.SetSprite(diamondSprite);
@@ -58,8 +58,8 @@ public class GetItemDirection : MonoBehaviour
          if(UIMainManager.Instance){
             UIMainManager.Instance.TouchBlockOn();
         }
-        Canvas canvas = this.GetComponentInParent<Canvas>();
-        RectTransform cransform = canvas.transform as RectTransform;
+        Canvas canvas = GetComponentInParent<Canvas>();
+        RectTransform canvasRect = canvas.transform as RectTransform;
 
 
         int count = Random.Range(18, 24);
@@ -67,7 +67,7 @@ public class GetItemDirection : MonoBehaviour
         for (int i = 0; i < count; i++)
         {
             var move = GenerateNewImage();
-            move.rectTransform.anchoredPosition = new Vector2(Random.Range(0, cransform.sizeDelta.x), Random.Range(0, cransform.sizeDelta.y));
+            move.rectTransform.anchoredPosition = new Vector2(Random.Range(0, canvasRect.sizeDelta.x), Random.Range(0, canvasRect.sizeDelta.y));
             move.Boing(Random.Range(0, 0.4f));
             move.SetTarget(coinTarget);
             move.SetSprite(coinSprite);
@@ -100,7 +100,7 @@ public class GetItemDirection : MonoBehaviour
 
     GetItemDirectionMove GenerateNewImage()
     {
-        var obj = Instantiate(imageSrc, this.transform);
+        var obj = Instantiate(imageSrc, transform);
 
         return obj.GetComponent<GetItemDirectionMove>();
     }

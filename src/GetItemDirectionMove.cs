@@ -19,7 +19,7 @@ public class GetItemDirectionMove : MonoBehaviour {
 
     private void Awake()
     {
-        rectTransform = this.GetComponent<RectTransform>();
+        rectTransform = GetComponent<RectTransform>();
         myImage = GetComponent<Image>();
     }
 
@@ -35,18 +35,18 @@ public class GetItemDirectionMove : MonoBehaviour {
 
     public void Boing(float delayTime)
     {
-        this.transform.localScale = Vector3.zero;
+        transform.localScale = Vector3.zero;
         // The final scale is random, between 0.7 and 1.2.
-        this.transform.DOScale(Random.Range(1.2f, 0.7f), 0.2f).SetEase(Ease.OutBack).SetDelay(delayTime);
+        transform.DOScale(Random.Range(1.2f, 0.7f), 0.2f).SetEase(Ease.OutBack).SetDelay(delayTime);
     }
 
     public void Move()
     {
         float delayTime = Random.Range(0, 0.8f);
-        this.transform.DOMove(targetTrans.transform.position, 0.7f, false).SetDelay(delayTime).SetEase(Ease.InBack).OnComplete(() => { TargetBoing(); });
+        transform.DOMove(targetTrans.transform.position, 0.7f, false).SetDelay(delayTime).SetEase(Ease.InBack).OnComplete(() => { TargetBoing(); });
         // Shrinking starts 0.4 s into the flight and lasts 0.3 s, so the icon vanishes exactly as
         // it lands.
-        this.transform.DOScale(0, 0.3f).SetDelay(delayTime + 0.4f).SetEase(Ease.InBack);
+        transform.DOScale(0, 0.3f).SetDelay(delayTime + 0.4f).SetEase(Ease.InBack);
     }
 
     void TargetBoing()
@@ -58,7 +58,7 @@ public class GetItemDirectionMove : MonoBehaviour {
         (targetTrans as RectTransform).DOSizeDelta(new Vector2(65, 65), 0.2f).SetUpdate(true).SetEase(Ease.OutBack);
         AudioManager.Instance.PlaySFX("ui_money_increase");
         
-        Destroy(this.gameObject);
+        Destroy(gameObject);
     }
 
 }

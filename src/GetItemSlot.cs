@@ -39,8 +39,8 @@ public class GetItemSlot : MonoBehaviour
         flashImage.color = Color.white;
         flashImage.DOColor(new Color(1, 1, 1, 0), 0.4f).SetDelay(0.15f).OnComplete(() => { flashImage.gameObject.SetActive(false); });
 
-        this.transform.localScale = Vector3.one * 1.3f;
-        this.transform.DOScale(1, 0.5f);
+        transform.localScale = Vector3.one * 1.3f;
+        transform.DOScale(1, 0.5f);
     }
 
     public void SetData(EWeapon weapon)
