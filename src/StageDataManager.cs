@@ -55,8 +55,7 @@ public class StageDataManager : MonoBehaviour {
         if(textAsset != null)
         {
             string jsonData = myCrypt.Decrypt(textAsset.ToString());
-            StageData stageData = JsonUtility.FromJson<StageData>(jsonData);
-            this.stageData = stageData;
+            stageData = JsonUtility.FromJson<StageData>(jsonData);
         }
         else
         {
