@@ -54,7 +54,7 @@ public class ParticleCollisionTest : MonoBehaviour
     private IEnumerator Play(float lifetime)
     {
         yield return new WaitForSeconds(lifetime);
-        var name = "fireworks_bomb" + Random.Range(1,5);
-        AudioManager.Instance.PlaySFX(name);
+        var sfxName = "fireworks_bomb" + Random.Range(1,5);
+        AudioManager.Instance.PlaySFX(sfxName);
     }
 }
