@@ -12,7 +12,7 @@ namespace Facebook.Unity.Example
         {
             if (Button("Refresh Access Token"))
             {
-                FB.Mobile.RefreshCurrentAccessToken(this.HandleResult);
+                FB.Mobile.RefreshCurrentAccessToken(HandleResult);
             }
         }
     }

@@ -12,12 +12,12 @@ namespace Facebook.Unity.Example
         {
             if (Button("Get App Link"))
             {
-                FB.GetAppLink(this.HandleResult);
+                FB.GetAppLink(HandleResult);
             }
 
             if (Constants.IsMobile && Button("Fetch Deferred App Link"))
             {
-                FB.Mobile.FetchDeferredAppLinkData(this.HandleResult);
+                FB.Mobile.FetchDeferredAppLinkData(HandleResult);
             }
         }
     }
