@@ -23,9 +23,9 @@ public class MultiKeyDictionary<T1, T2, T3> : Dictionary<T1, Dictionary<T2, T3>>
         {
             // Any read through this indexer adds an empty inner dictionary for an unknown key and
             // raises Count. Use the two-key ContainsKey for lookups that shouldn't add entries.
-            if (!this.ContainsKey(key))
+            if (!ContainsKey(key))
             {
-                this.Add(key, new Dictionary<T2, T3>());
+                Add(key, new Dictionary<T2, T3>());
             }
             Dictionary<T2, T3> dictionary;
             TryGetValue(key, out dictionary);
