@@ -141,11 +141,11 @@ public class SocialPlatformManager : MonoBehaviour
     {
         if (success)
         {
-            Debug.Log("**** HandleAchieVEmentReported Success" + success);
+            Debug.Log("**** HandleAchievementReported Success" + success);
         }
         else
         {
-            Debug.Log("**** HandleAchieVEmentReported FAILED" + success);
+            Debug.Log("**** HandleAchievementReported FAILED" + success);
         }
     }
 
